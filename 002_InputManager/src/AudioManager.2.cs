@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public enum AudioPriority
+{
+	VeryHigh,
+	High,
+	Medium,
+	Low
+}
+
+public enum MusicTrack
+{
+	GAME_MUSIC,
+	GAME_OVER_MUSIC,
+	GAME_COMPLETE_MUSIC
+};

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum GunState
+{
+	loaded,
+	reloading,
+	depleated
+}

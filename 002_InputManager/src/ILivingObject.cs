@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public interface ILivingObject
+{
+	
+	void OnHurt();
+	
+	void OnDeath();
+	
+}

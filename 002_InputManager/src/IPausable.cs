@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface IPausable
+{
+	
+	void OnPauseChanged(bool paused, float timeSinceLastPause);
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace InputManager
+{
+    public enum Device
+    {
+        IPHONE, ANDROID, COMP
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace InputManager
+{
+    /// <summary>
+    /// Orientation mode used to drive the input controller: default (based on the device), dynamic (calculated according to the device angular position)
+    /// </summary>
+    public enum OrientationMode
+    {
+        DEFAULT,
+        DYNAMIC
+    }
+
+    /// <summary>
+    /// Zoom direction reading.
+    /// </summary>
+    public enum ZoomDirection
+    {
+        In,
+        Out,
+        None
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum LevelIDs
+{
+    SplashScreen = 0,
+    Loading,
+    MainMenu,
+    CSPrologue,
+    BattleGround,
+    Store
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+public enum NotificationType
+{
+    Achievement = 1,
+    StatusMessage = 2,
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PickupBaseClass : MonoBehaviour
+{
+    public void OnTap()
+    {
+        collider.isTrigger = true;
+
+        OnPickup();
+    }
+
+    public virtual void OnPickup()
+    {
+    }
+}

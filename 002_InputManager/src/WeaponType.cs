@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum WeaponType
+{
+	HANDGUN,
+	MELEE,
+	RIFLE,
+	UNKNOWN
+}
