@@ -276,7 +276,7 @@ public class GameManager {
     
     public static void LoadGameScene ()
     {
-        Application.LoadLevel ("BattleGround");
+        Application.LoadLevel (LoadingManager.LVL_BATTLEGROUND);
     }
     
     public static void LoadStoreScene ()

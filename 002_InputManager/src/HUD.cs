@@ -200,7 +200,7 @@ public class HUD : MonoBehaviour
         //First, lets try and read in our handgun XML, and display the first gun just to show things are working
         if (GameData.Handguns.Count > 0)
         {
-            Notification.Show(GameData.Handguns[0].Name);
+            Notification.Show(GameData.Handguns[GameManager.DefaultHandgunID].Name);
         }
     }
 

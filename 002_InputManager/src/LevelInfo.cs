@@ -26,5 +26,33 @@ public class LevelInfo : MonoBehaviour
 
     public void Load(string filePath)
     {
+        Levels = new List<Level>();
+
+        foreach (string line in System.IO.File.ReadAllLines(filePath))
+        {
+            if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
+
+            string[] fields = line.Split('|');
+            Level level = new Level();
+            level.Name = fields[0];
+            level.GraphicPath = fields[1];
+            level.Waves = new List<EnemyWave>();
+
+            for (int i = 2; i < fields.Length; i++)
+            {
+                string[] numbers = fields[i].Split(' ');
+                EnemyWave wave = new EnemyWave();
+                wave.SpawnRate = float.Parse(numbers[0], System.Globalization.CultureInfo.InvariantCulture);
+
+                for (int j = 0; j < wave.ZombieGroups.Length; j++)
+                {
+                    wave.ZombieGroups[j].CountStageRight = int.Parse(numbers[j + 1]);
+                }
+
+                level.Waves.Add(wave);
+            }
+
+            Levels.Add(level);
+        }
     }
 }

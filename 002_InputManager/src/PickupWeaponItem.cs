@@ -26,6 +26,7 @@ public class PickupWeaponItem : PickupBaseClass
     #region Private Methods
     void Start()
     {
+        StartCoroutine(DestroyAfterSomeTime());
     }
 
     IEnumerator DestroyAfterSomeTime()

@@ -122,6 +122,7 @@ namespace InputManager
         /// </summary>
         public void Update()
         {
+            PerformOrientation();
         }
 
         private static void PerformOrientation()

@@ -1,0 +1,164 @@
+// Takes the player's typed commands and turns them into what the engine would get from the screen:
+// clicks on buttons, taps, holds and swipes of one finger, and waits; prints what the screen shows.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+namespace Host
+{
+    public sealed class Player : IDisposable
+    {
+        private readonly TextWriter m_out;
+        private readonly List<SpriteText> m_changed = new List<SpriteText>();
+
+        public Player(TextWriter output)
+        {
+            m_out = output;
+            EngineHost.SceneLoaded += OnScene;
+            EngineHost.Logged += OnLog;
+            EngineHost.UrlOpened += OnUrl;
+            SpriteText.TextChanged += OnLabel;
+        }
+
+        public void Dispose()
+        {
+            EngineHost.SceneLoaded -= OnScene;
+            EngineHost.Logged -= OnLog;
+            EngineHost.UrlOpened -= OnUrl;
+            SpriteText.TextChanged -= OnLabel;
+        }
+
+        private void OnScene(string name) { Flush(); m_out.WriteLine("scene " + name); }
+        private void OnLog(string line) { m_out.WriteLine("debug " + line); }
+        private void OnUrl(string url) { m_out.WriteLine("open " + url); }
+        private void OnLabel(SpriteText label) { if (!m_changed.Contains(label)) m_changed.Add(label); }
+
+        /// <summary>Prints the labels whose text changed since the last time.</summary>
+        public void Flush()
+        {
+            foreach (SpriteText label in m_changed)
+                if (label) m_out.WriteLine("label " + label.name + ": " + label.Text);
+            m_changed.Clear();
+        }
+
+        /// <summary>Starts the game from its first scene.</summary>
+        public void Start()
+        {
+            Scenes.Register();
+            EngineHost.LoadScene(Scenes.First);
+            Flush();
+        }
+
+        /// <summary>Runs one command line; false for quit.</summary>
+        public bool Execute(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return true;
+            switch (words[0].ToLowerInvariant())
+            {
+                case "quit": return false;
+                case "wait": Wait(Number(words, 1)); break;
+                case "click": Click(line.Trim().Substring(words[0].Length).Trim()); break;
+                case "tap": Touch(new Vector2(Number(words, 1), Number(words, 2)), new Vector2(Number(words, 1), Number(words, 2)), 0f); break;
+                case "hold": Touch(new Vector2(Number(words, 1), Number(words, 2)), new Vector2(Number(words, 1), Number(words, 2)), Number(words, 3)); break;
+                case "swipe": Touch(new Vector2(Number(words, 1), Number(words, 2)), new Vector2(Number(words, 3), Number(words, 4)), Number(words, 5)); break;
+                case "show": Show(); break;
+                default: m_out.WriteLine("unknown command: " + words[0] + " (wait, click, tap, hold, swipe, show, quit)"); break;
+            }
+            Flush();
+            return true;
+        }
+
+        private static float Number(string[] words, int index)
+        {
+            return words.Length > index ? float.Parse(words[index], CultureInfo.InvariantCulture) : 0f;
+        }
+
+        public void Wait(float seconds)
+        {
+            for (float waited = 0f; waited < seconds - 1e-4f; waited += EngineHost.FrameTime)
+            {
+                EngineHost.Step();
+                if (Mathf.Repeat(Time.time, 0.5f) < EngineHost.FrameTime) Flush();
+            }
+        }
+
+        public void Click(string name)
+        {
+            UIButton button = FindButton(name);
+            if (button == null || !button.Click()) m_out.WriteLine("no active button " + name);
+            EngineHost.Step();
+        }
+
+        /// <summary>Puts a finger down at one point, moves it to the other over the time and lifts it.</summary>
+        public void Touch(Vector2 from, Vector2 to, float seconds)
+        {
+            int frames = Math.Max(1, (int)Math.Round(seconds / EngineHost.FrameTime));
+            for (int i = 0; i < frames; i++)
+            {
+                Input.SetFinger(from + (to - from) * (frames == 1 ? 1f : (float)i / (frames - 1)));
+                EngineHost.Step();
+            }
+            Input.SetFinger(null);
+            EngineHost.Step();
+            EngineHost.Step();
+        }
+
+        private static bool Shown(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent) if (!t.gameObject.active) return false;
+            return true;
+        }
+
+        private static string Caption(UIButton button)
+        {
+            Transform parent = button.transform.parent;
+            WeaponListItem item = parent != null ? parent.GetComponent<WeaponListItem>() : null;
+            return item != null ? item.WeaponName : button.name;
+        }
+
+        public static UIButton FindButton(string name)
+        {
+            foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
+            {
+                UIButton b = (UIButton)o;
+                if (Shown(b.gameObject) && (string.Equals(b.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(Caption(b), name, StringComparison.OrdinalIgnoreCase)))
+                    return b;
+            }
+            return null;
+        }
+
+        public void Show()
+        {
+            m_out.WriteLine("scene " + Application.loadedLevelName + " at " + Time.time.ToString("F1", CultureInfo.InvariantCulture) + "s" + (GameManager.Paused ? " (paused)" : ""));
+            List<string> buttons = new List<string>();
+            foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
+            {
+                UIButton b = (UIButton)o;
+                if (Shown(b.gameObject)) buttons.Add(Caption(b) + (b.controlIsEnabled ? "" : " (disabled)"));
+            }
+            m_out.WriteLine("buttons: " + string.Join(", ", buttons));
+            foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)))
+            {
+                SpriteText label = (SpriteText)o;
+                if (Shown(label.gameObject) && label.Text.Length > 0) m_out.WriteLine("label " + label.name + ": " + label.Text);
+            }
+            Camera cam = Camera.main;
+            if (cam == null) return;
+            foreach (Type type in new[] { typeof(ZombieBase), typeof(Zombird), typeof(PickupBaseClass), typeof(BreakableObject) })
+                foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(type))
+                {
+                    Component c = (Component)o;
+                    Health h = c.GetComponent<Health>();
+                    Vector3 p = cam.WorldToScreenPoint(c.transform.position);
+                    if (p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
+                    m_out.WriteLine(string.Format(CultureInfo.InvariantCulture, "target {0}{1} at {2:F0} {3:F0}", c.name,
+                        h != null ? string.Format(CultureInfo.InvariantCulture, " health {0:0.##}/{1:0.##}", h.CurrentHealth, h.MaxHealth) : "", p.x, p.y));
+                }
+            if (MainPlayer.Instance != null)
+                m_out.WriteLine(string.Format(CultureInfo.InvariantCulture, "player health {0:0.##}", MainPlayer.Instance.Health.CurrentHealth));
+        }
+    }
+}
