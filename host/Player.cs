@@ -39,7 +39,7 @@ namespace Host
         public void Flush()
         {
             foreach (SpriteText label in m_changed)
-                if (label) m_out.WriteLine("label " + label.name + ": " + label.Text);
+                if (label && Shown(label.gameObject)) m_out.WriteLine("label " + label.name + ": " + label.Text);
             m_changed.Clear();
         }
 

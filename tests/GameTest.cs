@@ -44,6 +44,62 @@ namespace Tests
         protected void Click(string button) { Player.Click(button); }
         protected void Tap(float x, float y) { Player.Touch(new Vector2(x, y), new Vector2(x, y), 0f); }
 
+        protected void TapAt(Component target)
+        {
+            Vector3 p = Camera.main.WorldToScreenPoint(target.transform.position);
+            Tap(p.x, p.y);
+        }
+
+        /// <summary>Runs frames until the condition holds, for at most the given time.</summary>
+        protected bool WaitFor(Func<bool> condition, float seconds)
+        {
+            for (float t = 0; t < seconds; t += EngineHost.FrameTime)
+            {
+                if (condition()) return true;
+                EngineHost.Step();
+            }
+            return condition();
+        }
+
+        /// <summary>Loads the battle at a level, its waves holding the given zombie counts (six groups a wave).</summary>
+        protected void StartBattle(int levelId, params int[][] waves)
+        {
+            GameManager.LevelID = levelId;
+            Load(LoadingManager.LVL_BATTLEGROUND);
+            if (waves.Length == 0) return;
+            GameManager.Levels[levelId].Waves.RemoveRange(waves.Length, GameManager.Levels[levelId].Waves.Count - waves.Length);
+            for (int w = 0; w < waves.Length; w++)
+                for (int g = 0; g < 6; g++) GameManager.Levels[levelId].Waves[w].ZombieGroups[g].CountStageRight = waves[w][g];
+        }
+
+        protected static ZombieBase[] Zombies()
+        {
+            return Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(ZombieBase)), o => (ZombieBase)o);
+        }
+
+        /// <summary>Shoots the zombie with the drawn handgun until it dies.</summary>
+        protected void Shoot(ZombieBase zombie)
+        {
+            for (int i = 0; i < 20 && zombie && !zombie.Health.Dead; i++)
+            {
+                TapAt(zombie);
+                if (MainPlayer.Instance.EquippedHandgun.BulletsInMagazine == 0) Wait(5f);
+            }
+        }
+
+        protected static bool Shown(string name)
+        {
+            foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
+            {
+                Transform t = (Transform)o;
+                if (t.name != name) continue;
+                bool shown = true;
+                for (Transform p = t; p != null; p = p.parent) shown &= p.gameObject.active;
+                if (shown) return true;
+            }
+            return false;
+        }
+
         protected static T Find<T>() where T : Component
         {
             UnityEngine.Object[] found = UnityEngine.Object.FindObjectsOfType(typeof(T));
@@ -66,5 +122,14 @@ namespace Tests
             }
             throw new MissingFieldException(name);
         }
+    }
+}
+
+namespace Tests
+{
+    internal static class TestExtensions
+    {
+        public static T Set<T>(this T target, string field, object value) { return Host.SceneKit.Set(target, field, value); }
+        public static bool FindButtonEnabled(this Host.Player player, string name) { UIButton b = Host.Player.FindButton(name); return b != null && b.controlIsEnabled; }
     }
 }

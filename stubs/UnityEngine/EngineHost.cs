@@ -66,15 +66,18 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> LiveObjects()
         {
-            foreach (GameObject go in s_objects.ToArray()) if (go && !go.m_prefab) yield return go;
+            foreach (GameObject go in s_objects.ToArray()) if (go && !IsPrefab(go)) yield return go;
+        }
+
+        /// <summary>An object belongs to a prefab when it or one of its parents was marked as one.</summary>
+        internal static bool IsPrefab(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent) if (t.gameObject.m_prefab) return true;
+            return false;
         }
 
         /// <summary>Marks an object and its children as a prefab: it stays out of the scene.</summary>
-        public static void MarkPrefab(GameObject go)
-        {
-            go.m_prefab = true;
-            foreach (Transform child in go.transform.Children()) MarkPrefab(child.gameObject);
-        }
+        public static void MarkPrefab(GameObject go) { go.m_prefab = true; }
 
         internal static void ComponentAdded(Component c)
         {
@@ -84,7 +87,7 @@ namespace UnityEngine
 
         private static void TryAwake(Component c)
         {
-            if (c.m_awoken || !c || c.gameObject.m_prefab || !c.gameObject.active) return;
+            if (c.m_awoken || !c || IsPrefab(c.gameObject) || !c.gameObject.active) return;
             c.m_awoken = true;
             if (c is MonoBehaviour) CallHook(c, "Awake");
         }
@@ -118,6 +121,7 @@ namespace UnityEngine
             try
             {
                 copy = CloneTree(source, null, map);
+                copy.name = source.name + "(Clone)";
                 foreach (KeyValuePair<Object, Object> pair in map)
                     if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
                 if (position.HasValue) copy.transform.position = position.Value;
@@ -365,7 +369,7 @@ namespace UnityEngine
             {
                 if (!s_invokes.Contains(e)) continue;
                 if (!e.Owner) { s_invokes.Remove(e); continue; }
-                if (e.At > Time.time + 1e-4f || !e.Owner.gameObject.active || e.Owner.gameObject.m_prefab) continue;
+                if (e.At > Time.time + 1e-4f || !e.Owner.gameObject.active || IsPrefab(e.Owner.gameObject)) continue;
                 if (e.Repeat >= 0f) e.At = Math.Max(e.At + e.Repeat, Time.time + 1e-4f); else s_invokes.Remove(e);
                 MethodInfo m = FindMethod(e.Owner.GetType(), e.Method);
                 if (m != null) Call(e.Owner, m, null);
