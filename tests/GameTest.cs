@@ -1,6 +1,8 @@
 // Shared set-up for the tests: a fresh engine, prefs in memory, the game's static state reset,
 // and a player that drives scenes with the host's commands.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Host;
@@ -30,13 +32,39 @@ namespace Tests
 
         public void Dispose() { Player.Dispose(); EngineHost.Reset(); }
 
+        private static readonly List<KeyValuePair<FieldInfo, object>> s_statics = new List<KeyValuePair<FieldInfo, object>>();
+
+        /// <summary>Notes the first value of every static field of the game, before any test runs.</summary>
+        static GameTest()
+        {
+            foreach (Type t in typeof(GameManager).Assembly.GetTypes())
+            {
+                if (t.IsGenericTypeDefinition) continue;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral) s_statics.Add(new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null))));
+            }
+        }
+
+        private static object Copy(object value)
+        {
+            if (value is AudioChannel[])
+                return Array.ConvertAll((AudioChannel[])value, c => new AudioChannel(c.Name, c.DelayTime));
+            if (value is Array) return ((Array)value).Clone();
+            if (value is ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+            return value;
+        }
+
         /// <summary>Puts the game's static fields back to their first values, as a new launch would.</summary>
         private static void ResetStatics()
         {
-            Type[] types = { typeof(GameManager), typeof(PlayerStatistics), typeof(Wallet), typeof(LoadingManager), typeof(MainPlayer), typeof(AudioManager), typeof(InfoBox) };
-            foreach (Type t in types)
-                t.TypeInitializer?.Invoke(null, null);
-            typeof(ItemsOwnedList).GetMethod("RefreshList").Invoke(ItemsOwnedList.Instance, null);
+            foreach (KeyValuePair<FieldInfo, object> entry in s_statics)
+            {
+                object value = Copy(entry.Value);
+                if (!entry.Key.IsInitOnly) entry.Key.SetValue(null, value);
+                else if (value is ICollection && value.GetType().GetMethod("Clear") != null)
+                    entry.Key.FieldType.GetMethod("Clear").Invoke(entry.Key.GetValue(null), null);
+            }
+            ItemsOwnedList.Instance.RefreshList();
         }
 
         protected void Load(string scene) { EngineHost.LoadScene(scene); }

@@ -45,7 +45,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears time, input, resources and pending work.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in s_objects.ToArray()) DestroyNow(go, false);
+            foreach (GameObject go in s_objects.ToArray()) if (go.transform.parent == null) DestroyNow(go, true);
             s_objects.Clear();
             s_destroyQueue.Clear();
             s_invokes.Clear();
