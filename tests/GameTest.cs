@@ -102,7 +102,10 @@ namespace Tests
 
         protected static ZombieBase[] Zombies()
         {
-            return Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(ZombieBase)), o => (ZombieBase)o);
+            List<ZombieBase> alive = new List<ZombieBase>();
+            foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(ZombieBase)))
+                if (!((ZombieBase)o).Health.Dead) alive.Add((ZombieBase)o);
+            return alive.ToArray();
         }
 
         /// <summary>Shoots the zombie with the drawn handgun until it dies.</summary>
