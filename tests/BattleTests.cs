@@ -206,10 +206,11 @@ namespace Tests
             ZombieEater exploder = (ZombieEater)Zombies().First(z => ((ZombieEater)z).Exploder);
             Assert.True(WaitFor(() => exploder.transform.position.x < 1.5f, 20f));
             ZombieBase other = Zombies().First(z => z != exploder);
+            other.transform.position = exploder.transform.position;
             float before = player.CurrentHealth, otherBefore = other.Health.CurrentHealth;
             Shoot(exploder);
             Assert.True(player.CurrentHealth <= before - 15f);
-            Assert.True(!other || other.Health.CurrentHealth < otherBefore);
+            Assert.True(!other || other.Health.Dead);
         }
 
         [Fact]
