@@ -39,10 +39,22 @@ namespace Tests
             Assert.Equal(MainPlayer.WeaponType.All, MainPlayer.EnabledWeapons);
             Assert.True(Player.FindButtonEnabled("EquipSpecial"));
             Assert.Equal(50, GameManager.Levels.Count);
+            Assert.Equal(3, GameManager.Levels[0].Waves[2].GroupTutorial.CountStageRight);
             Wait(3.5f);
             Assert.Empty(Zombies());
             Wait(0.6f);
             Assert.Single(Zombies());
+        }
+
+        [Fact]
+        public void GameManagerLoadsTheBattleAndStoreScenes()
+        {
+            GameManager.LoadGameScene();
+            Wait(0.1f);
+            Assert.Equal("Battleground", Application.loadedLevelName);
+            GameManager.LoadStoreScene();
+            Wait(0.1f);
+            Assert.Equal("WeaponStore", Application.loadedLevelName);
         }
 
         [Fact]
