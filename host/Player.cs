@@ -152,6 +152,7 @@ namespace Host
                 {
                     Component c = (Component)o;
                     Health h = c.GetComponent<Health>();
+                    if (h != null && h.Dead) continue;
                     Vector3 p = cam.WorldToScreenPoint(c.transform.position);
                     if (p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
                     m_out.WriteLine(string.Format(CultureInfo.InvariantCulture, "target {0}{1} at {2:F0} {3:F0}", c.name,

@@ -17,7 +17,7 @@ namespace Host
                 string line;
                 while ((line = Console.ReadLine()) != null)
                 {
-                    if (!Console.IsInputRedirected) { } else Console.WriteLine("> " + line);
+                    if (Console.IsInputRedirected) Console.WriteLine("> " + line);
                     try
                     {
                         if (!player.Execute(line)) break;

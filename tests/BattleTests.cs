@@ -65,7 +65,7 @@ namespace Tests
             Assert.Equal(3, SpawnArea.Instance.Zombies.Count);
             ZombieBase first = Zombies().Single();
             Assert.InRange(first.transform.position.x, 29f, 35f);
-            Assert.True(ResourceBank.Instance.EntrancePoofPrefab != null);
+            Assert.True(((ParticleSystem[])Field(ResourceBank.Instance, "m_entrancePoofs"))[0].isPlaying);
             Wait(3f);
             Assert.Equal(2, Zombies().Length);
             GameManager.Paused = true;
