@@ -29,14 +29,13 @@ namespace UnityEngine
         public float volume { get { return m_volume; } set { m_volume = value; } }
         public float pitch { get { return m_pitch; } set { m_pitch = value; } }
         public int priority { get; set; }
-        public bool loop { get; set; }
         public bool ignoreListenerVolume { get; set; }
         public AudioRolloffMode rolloffMode { get; set; }
 
         /// <summary>The clips started by PlayOneShot, latest last.</summary>
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
 
-        public bool isPlaying { get { return m_clip != null && (loop ? m_playingUntil > float.MinValue : Time.time < m_playingUntil); } }
+        public bool isPlaying { get { return m_clip != null && Time.time < m_playingUntil; } }
         public void Play() { if (m_clip != null) m_playingUntil = Time.time + m_clip.length; }
         public void Play(ulong delay) { Play(); }
         public void Stop() { m_playingUntil = float.MinValue; }

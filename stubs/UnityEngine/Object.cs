@@ -32,7 +32,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) EngineHost.ScheduleDestroy(obj, t); }
-        public static void DontDestroyOnLoad(Object obj) { }
 
         public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -279,7 +278,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, methodName); }
-        public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null); }
     }
 
     public sealed class Transform : Component, IEnumerable
@@ -336,8 +334,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Transform Find(string childName) { return FindChild(childName); }
-
         public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
         public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
         public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
@@ -368,12 +364,6 @@ namespace UnityEngine
                 m_eulerHint = value;
                 m_eulerHintRotation = rotation;
             }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return m_localRotation.eulerAngles; }
-            set { m_localRotation = Quaternion.Euler(value); }
         }
 
         public Matrix4x4 localToWorldMatrix

@@ -117,7 +117,6 @@ namespace UnityEngine
             set { m_material = value; m_instanced = true; }
         }
 
-        public Material sharedMaterial { get { return m_material; } set { m_material = value; m_instanced = false; } }
         public Material[] materials { get { return new Material[] { material }; } }
     }
 

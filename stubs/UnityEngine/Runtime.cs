@@ -121,20 +121,16 @@ namespace UnityEngine
                 string key = Uri.UnescapeDataString(parts[1]), value = Uri.UnescapeDataString(parts[2]);
                 var culture = System.Globalization.CultureInfo.InvariantCulture;
                 if (parts[0] == "i") s_values[key] = int.Parse(value, culture);
-                else if (parts[0] == "f") s_values[key] = float.Parse(value, culture);
                 else s_values[key] = value;
             }
         }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
         public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static bool HasKey(string key) { return s_values.ContainsKey(key); }
         public static void SetInt(string key, int value) { s_values[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { s_values[key] = value; Save(); }
         public static void SetString(string key, string value) { s_values[key] = value; Save(); }
         public static void DeleteAll() { s_values.Clear(); Save(); }
 
@@ -144,7 +140,7 @@ namespace UnityEngine
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, object> pair in s_values)
             {
-                string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+                string type = pair.Value is int ? "i" : "s";
                 string value = Convert.ToString(pair.Value, System.Globalization.CultureInfo.InvariantCulture);
                 lines.Add(type + "\t" + Uri.EscapeDataString(pair.Key) + "\t" + Uri.EscapeDataString(value));
             }
@@ -160,7 +156,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { EngineHost.Log(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { EngineHost.Log("Warning: " + message); }
         public static void LogError(object message) { EngineHost.Log("Error: " + message); }
     }
 }
