@@ -112,6 +112,19 @@ namespace Host
             return true;
         }
 
+        /// <summary>Whether an enabled camera of the scene has the object in its view.</summary>
+        private static bool OnScreen(GameObject go)
+        {
+            foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
+            {
+                Camera cam = (Camera)o;
+                if (!cam.enabled) continue;
+                Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+                if (p.z >= 0 && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height) return true;
+            }
+            return false;
+        }
+
         private static string Caption(UIButton button)
         {
             Transform parent = button.transform.parent;
@@ -137,13 +150,13 @@ namespace Host
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
             {
                 UIButton b = (UIButton)o;
-                if (Shown(b.gameObject)) buttons.Add(Caption(b) + (b.controlIsEnabled ? "" : " (disabled)"));
+                if (Shown(b.gameObject) && OnScreen(b.gameObject)) buttons.Add(Caption(b) + (b.controlIsEnabled ? "" : " (disabled)"));
             }
             m_out.WriteLine("buttons: " + string.Join(", ", buttons));
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)))
             {
                 SpriteText label = (SpriteText)o;
-                if (Shown(label.gameObject) && label.Text.Length > 0) m_out.WriteLine("label " + label.name + ": " + label.Text);
+                if (Shown(label.gameObject) && OnScreen(label.gameObject) && label.Text.Length > 0) m_out.WriteLine("label " + label.name + ": " + label.Text);
             }
             Camera cam = Camera.main;
             if (cam == null) return;

@@ -78,7 +78,7 @@ namespace Host
             Label("BadgeCount", badge);
             badge.SetActiveRecursively(false);
 
-            GameObject settings = Obj("SettingsPanel", menu, 400, 0);
+            GameObject settings = Obj("SettingsPanel", menu, 700, 0);
             GameObject musicOn = Button("MusicOn", settings, scene, "ToggleMusic_Clicked").gameObject;
             GameObject musicOff = Button("MusicOff", settings, scene, "ToggleMusic_Clicked").gameObject;
             Button("EraseData", settings, scene, "EraseGameData_Clicked");
@@ -304,7 +304,7 @@ namespace Host
             InfoBox box = Obj("InfoBox", parent).AddComponent<InfoBox>();
             box.Text = Label("InfoText", box.gameObject);
             box.PositionCenter = new Vector2(0, 0);
-            box.PositionBottomCenter = new Vector2(0, -200);
+            box.PositionBottomCenter = new Vector2(0, -120);
             box.PositionOffScreen = new Vector2(0, 2000);
             return box;
         }
@@ -404,7 +404,9 @@ namespace Host
             };
             levelInfo.m_zombiePrefabs = zombies;
 
-            GameObject hud = Obj("HUD");
+            // The HUD is drawn by its own camera, away from the field.
+            GameObject hud = Obj("HUD", (Transform)null, 0, 0, 1000);
+            Obj("HudCamera", hud, 0, 0, -10).AddComponent<Camera>().orthographicSize = 160;
             HUD hudScript = hud.AddComponent<HUD>();
             GameObject popup = Obj("LevelPopup", hud);
             popup.AddComponent<SpriteText>();
@@ -514,7 +516,7 @@ namespace Host
             GameObject levelLabel = Obj("LevelLabel", hud);
             InfoBox info = InfoBoxObject(hud);
 
-            GameObject pause = Obj("PauseMenu", hud, -1210, -128);
+            GameObject pause = Obj("PauseMenu", Obj("PauseAnchor", hud, 786, 0), -1210, -128);
             PauseMenu pauseMenu = pause.AddComponent<PauseMenu>();
             GameObject pauseButton = Button("Pause", hud, pauseMenu, "PauseButton_Clicked").gameObject;
             Button("Resume", pause, pauseMenu, "ResumeButton_Clicked");
