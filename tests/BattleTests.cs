@@ -20,13 +20,6 @@ namespace Tests
             return Object.FindObjectsOfType(typeof(Transform)).Count(t => ((Transform)t).name.StartsWith(name));
         }
 
-        private void OwnChunker(int ammo)
-        {
-            PlayerPrefs.SetString("OWNED", "1|0|0,1001|0|0,2001|" + ammo + "|0");
-            GameManager.CurrentSpecialWeaponID = 2001;
-            ItemsOwnedList.Instance.RefreshList();
-        }
-
         [Fact]
         public void Job20_LevelStart()
         {

@@ -67,6 +67,15 @@ namespace Tests
             ItemsOwnedList.Instance.RefreshList();
         }
 
+        /// <summary>Saves the starting weapons and the Chunker with that ammo, equipped.</summary>
+        protected static void OwnChunker(int ammo)
+        {
+            PlayerPrefs.SetString("OWNED", "1|0|0,1001|0|0,2001|" + ammo + "|0");
+            PlayerPrefs.SetInt("RIFLE", 2001);
+            GameManager.CurrentSpecialWeaponID = 2001;
+            ItemsOwnedList.Instance.RefreshList();
+        }
+
         protected void Load(string scene) { EngineHost.LoadScene(scene); }
         protected void Wait(float seconds) { Player.Wait(seconds); }
         protected void Click(string button) { Player.Click(button); }

@@ -59,10 +59,7 @@ namespace Tests
         [Fact]
         public void NewWeaponsAreMarkedOnTheLevelThatUnlocksThem()
         {
-            PlayerPrefs.SetString("OWNED", "1|0|0,1001|0|0,2001|30|0");
-            PlayerPrefs.SetInt("RIFLE", 2001);
-            GameManager.CurrentSpecialWeaponID = 2001;
-            ItemsOwnedList.Instance.RefreshList();
+            OwnChunker(30);
             OpenStore(10, 0);
             Wait(11.5f);
             Assert.True(Shown("NewHandguns") && Shown("NewSpecials") && Shown("NewMelee"));
@@ -136,10 +133,7 @@ namespace Tests
         [Fact]
         public void Job13_BuyAmmo()
         {
-            PlayerPrefs.SetString("OWNED", "1|0|0,1001|0|0,2001|30|0");
-            PlayerPrefs.SetInt("RIFLE", 2001);
-            GameManager.CurrentSpecialWeaponID = 2001;
-            ItemsOwnedList.Instance.RefreshList();
+            OwnChunker(30);
             OpenStore(5, 200);
             Click("BuyAmmo");
             Assert.Equal(45, ItemsOwnedList.Instance.GetWeaponAmmo(2001));
