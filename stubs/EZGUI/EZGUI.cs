@@ -41,11 +41,11 @@ public class UIButton : MonoBehaviour
     public CONTROL_STATE controlState { get; private set; }
     public void SetControlState(CONTROL_STATE state) { controlState = state; }
 
-    /// <summary>A tap on the button: invokes the method when the button is active and enabled.</summary>
+    /// <summary>A tap on the button: invokes the script's method, as EZ GUI does, when the button is active and enabled.</summary>
     public bool Click()
     {
         if (!this || !gameObject.active || !m_controlIsEnabled || !scriptWithMethodToInvoke) return false;
-        scriptWithMethodToInvoke.gameObject.SendMessage(methodToInvoke, null, SendMessageOptions.DontRequireReceiver);
+        scriptWithMethodToInvoke.Invoke(methodToInvoke, 0f);
         return true;
     }
 }
