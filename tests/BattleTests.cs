@@ -162,6 +162,7 @@ namespace Tests
             Vector3 p = Camera.main.WorldToScreenPoint(zombie.transform.position);
             Player.Touch(new Vector2(p.x - 80, p.y), new Vector2(p.x + 80, p.y), 0.2f);
             Assert.Equal(1.0f, zombie.Health.CurrentHealth, 3);
+            Assert.Contains(Object.FindObjectsOfType(typeof(SwipeParticles)), o => ((SwipeParticles)o).bloodEmitter != null && ((SwipeParticles)o).bloodEmitter.isPlaying);
             MeleeWeapon melee = MainPlayer.Instance.EquippedMeleeWeapon;
             Assert.True(melee.StaminaBar.Health < 1f);
 
@@ -368,7 +369,10 @@ namespace Tests
             Assert.True(WaitFor(() => Zombies().Length > 0, 5f));
             Assert.Equal(1, GameManager.WaveID);
             Shoot(Zombies()[0]);
-            Assert.True(WaitFor(() => Shown("ReviewContainer"), 6f));
+            Wait(2f);
+            Assert.True(Find<MusicManager>().GetComponent<AudioSource>().volume < 1f);
+            Assert.True(WaitFor(() => Shown("ReviewContainer"), 4f));
+            Assert.Equal(1f, Find<MusicManager>().GetComponent<AudioSource>().volume, 3);
             Assert.Contains("LEVEL 2 COMPLETE", LabelText("LevelResult"));
             Assert.Equal("2", LabelText("ZombiesKilled"));
             Assert.True(Shown("BonusContainer"));
@@ -406,12 +410,14 @@ namespace Tests
             StartBattle(1, new[] { 0, 2, 0, 0, 0, 0 });
             MainPlayer.Instance.Health.Hurt(95, Vector3.zero, HealthRelayer.BodyArea.None, Health.DamageInflictor.other);
             Assert.True(WaitFor(() => MainPlayer.Instance.Health.Dead, 40f));
+            ZombieBase[] eaters = Zombies();
             Wait(2f);
             Transform red = ((Component)Object.FindObjectsOfType(typeof(ZombieRed))[0]).transform;
             float redX = red.position.x;
             Assert.True(Camera.main.orthographicSize < 14f);
             Wait(5f);
             Assert.True(red.position.x < redX);
+            Assert.All(eaters, z => Assert.True((bool)Field(z, "m_victorious")));
             Assert.True(Shown("ReviewContainer"));
             Assert.Contains("LEVEL 2 FAILED", LabelText("LevelResult"));
             Assert.Equal("GameOverMusic", Find<MusicManager>().GetComponent<AudioSource>().clip.name);

@@ -35,6 +35,10 @@ namespace Tests
             Assert.True(Shown("ZNNTicker"));
             Assert.Contains("TOTAL ZOMBIES KILLED - 12", LabelText("ZNNTicker"));
             Assert.Contains("WEAPON OF CHOICE - NONE", LabelText("ZNNTicker"));
+            Transform ticker = Find<ZNN>().transform.FindChild("ZNNTicker");
+            float x = ticker.position.x;
+            Wait(0.5f);
+            Assert.True(ticker.position.x < x);
             Assert.True(Shown("AchievementBadge"));
             Assert.Equal("2", LabelText("BadgeCount"));
             Assert.Equal(new[] { "SOCIAL" }, platform.Reported);
