@@ -65,7 +65,6 @@ public class UIScrollList : MonoBehaviour
 
     public bool controlIsEnabled { get { return m_controlIsEnabled; } set { m_controlIsEnabled = value; } }
     public int Count { get { return m_items.Count; } }
-    public int ScrolledTo { get; private set; }
 
     private Transform Mover
     {
@@ -95,7 +94,7 @@ public class UIScrollList : MonoBehaviour
         return item;
     }
 
-    public void ScrollToItem(int index, float scrollTime) { ScrolledTo = index; }
+    public void ScrollToItem(int index, float scrollTime) { } // nothing is drawn, so there is nothing to scroll
 
     public void ClearList(bool destroy)
     {

@@ -299,7 +299,6 @@ namespace UnityEngine
                 s_pendingLevel = null;
                 LoadScene(level);
             }
-            Input.FrameEnded();
         }
 
         private static List<MonoBehaviour> Behaviours()

@@ -33,8 +33,6 @@ namespace UnityEngine
         private static readonly List<Touch> s_touches = new List<Touch>();
         private static Vector2? s_finger;
         private static bool s_fingerWasDown;
-        private static readonly HashSet<KeyCode> s_keys = new HashSet<KeyCode>(), s_keysDown = new HashSet<KeyCode>(), s_keysUp = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
 
         public static Vector3 acceleration { get; set; }
         public static DeviceOrientation deviceOrientation { get; set; }
@@ -43,15 +41,13 @@ namespace UnityEngine
         public static int touchCount { get { return s_touches.Count; } }
         public static Touch GetTouch(int index) { return s_touches[index]; }
         public static Vector3 mousePosition { get { return s_finger.HasValue ? (Vector3)s_finger.Value : Vector3.zero; } }
-        public static bool GetKey(KeyCode key) { return s_keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return s_keysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return s_keysUp.Contains(key); }
+        // The device has no keyboard: no key is ever down.
+        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
 
         /// <summary>Host: puts one finger on the screen at the point, or lifts it with null.</summary>
         public static void SetFinger(Vector2? position) { s_finger = position; }
-
-        /// <summary>Host: holds a key down, or lets it go.</summary>
-        public static void SetKey(KeyCode key, bool down) { if (down) s_held.Add(key); else s_held.Remove(key); }
 
         internal static void FrameStarted()
         {
@@ -63,25 +59,16 @@ namespace UnityEngine
                 s_touches.Add(new Touch { fingerId = 0, position = down ? s_finger.Value : s_lastFinger, phase = phase });
             }
             if (down) s_lastFinger = s_finger.Value;
-            s_keysDown.Clear();
-            s_keysUp.Clear();
-            foreach (KeyCode k in s_held) if (!s_keys.Contains(k)) s_keysDown.Add(k);
-            foreach (KeyCode k in s_keys) if (!s_held.Contains(k)) s_keysUp.Add(k);
-            s_keys.Clear();
-            s_keys.UnionWith(s_held);
             s_fingerWasDown = down;
         }
 
         private static Vector2 s_lastFinger;
-
-        internal static void FrameEnded() { }
 
         internal static void Clear()
         {
             s_touches.Clear();
             s_finger = null;
             s_fingerWasDown = false;
-            s_keys.Clear(); s_keysDown.Clear(); s_keysUp.Clear(); s_held.Clear();
             acceleration = Vector3.zero;
             deviceOrientation = DeviceOrientation.Unknown;
         }
