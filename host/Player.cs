@@ -1,5 +1,6 @@
 // Takes the player's typed commands and turns them into what the engine would get from the screen:
-// clicks on buttons, taps, holds and swipes of one finger, and waits; prints what the screen shows.
+// clicks on buttons, taps, holds and swipes of one finger, the device's tilt, and waits; prints what
+// the screen shows and the sounds that start.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,6 +20,8 @@ namespace Host
             EngineHost.SceneLoaded += OnScene;
             EngineHost.Logged += OnLog;
             EngineHost.UrlOpened += OnUrl;
+            EngineHost.SoundStarted += OnSound;
+            EngineHost.ScriptError += OnError;
             SpriteText.TextChanged += OnLabel;
         }
 
@@ -27,12 +30,21 @@ namespace Host
             EngineHost.SceneLoaded -= OnScene;
             EngineHost.Logged -= OnLog;
             EngineHost.UrlOpened -= OnUrl;
+            EngineHost.SoundStarted -= OnSound;
+            EngineHost.ScriptError -= OnError;
             SpriteText.TextChanged -= OnLabel;
         }
 
         private void OnScene(string name) { Flush(); m_out.WriteLine("scene " + name); }
         private void OnLog(string line) { m_out.WriteLine("debug " + line); }
         private void OnUrl(string url) { m_out.WriteLine("open " + url); }
+        private void OnSound(string clip) { m_out.WriteLine("sound " + clip); }
+
+        private void OnError(Exception e)
+        {
+            string where = e.TargetSite != null && e.TargetSite.DeclaringType != null ? " (in " + e.TargetSite.DeclaringType.Name + "." + e.TargetSite.Name + ")" : "";
+            m_out.WriteLine("error " + e.GetType().Name + ": " + e.Message + where);
+        }
         private void OnLabel(SpriteText label) { if (!m_changed.Contains(label)) m_changed.Add(label); }
 
         /// <summary>Prints the labels whose text changed since the last time.</summary>
@@ -64,8 +76,9 @@ namespace Host
                 case "tap": Touch(new Vector2(Number(words, 1), Number(words, 2)), new Vector2(Number(words, 1), Number(words, 2)), 0f); break;
                 case "hold": Touch(new Vector2(Number(words, 1), Number(words, 2)), new Vector2(Number(words, 1), Number(words, 2)), Number(words, 3)); break;
                 case "swipe": Touch(new Vector2(Number(words, 1), Number(words, 2)), new Vector2(Number(words, 3), Number(words, 4)), Number(words, 5)); break;
+                case "tilt": Input.acceleration = new Vector3(Number(words, 1), Number(words, 2), Number(words, 3)); break;
                 case "show": Show(); break;
-                default: m_out.WriteLine("unknown command: " + words[0] + " (wait, click, tap, hold, swipe, show, quit)"); break;
+                default: m_out.WriteLine("unknown command: " + words[0] + " (wait, click, tap, hold, swipe, tilt, show, quit)"); break;
             }
             Flush();
             return true;
@@ -106,7 +119,8 @@ namespace Host
             EngineHost.Step();
         }
 
-        private static bool Shown(GameObject go)
+        /// <summary>Whether the object and all its parents are active.</summary>
+        public static bool Shown(GameObject go)
         {
             for (Transform t = go.transform; t != null; t = t.parent) if (!t.gameObject.active) return false;
             return true;
@@ -137,10 +151,23 @@ namespace Host
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
             {
                 UIButton b = (UIButton)o;
-                if (Shown(b.gameObject) && (string.Equals(b.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(Caption(b), name, StringComparison.OrdinalIgnoreCase)))
+                if (Shown(b.gameObject) && OnScreen(b.gameObject) && (string.Equals(b.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(Caption(b), name, StringComparison.OrdinalIgnoreCase)))
                     return b;
             }
             return null;
+        }
+
+        /// <summary>The marks a store item's pictures show: the frame's, the new icon's and the lock's.</summary>
+        private static string Marks(Transform item)
+        {
+            List<string> marks = new List<string>();
+            foreach (string part in new[] { "Lock", "NewIcon", "Frame" })
+            {
+                Texture shown = item.FindChild(part).GetComponent<MeshRenderer>().material.mainTexture;
+                if (shown != null && shown.name != "transparent") marks.Add(shown.name);
+                else if (part == "Frame") marks.Add("owned");
+            }
+            return string.Join(", ", marks);
         }
 
         public void Show()
@@ -158,6 +185,14 @@ namespace Host
                 SpriteText label = (SpriteText)o;
                 if (Shown(label.gameObject) && OnScreen(label.gameObject) && label.Text.Length > 0) m_out.WriteLine("label " + label.name + ": " + label.Text);
             }
+            foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(WeaponListItem)))
+            {
+                WeaponListItem item = (WeaponListItem)o;
+                if (Shown(item.gameObject) && OnScreen(item.gameObject)) m_out.WriteLine("item " + item.WeaponName + ": " + Marks(item.transform));
+            }
+            foreach (KeyValuePair<Rect, string> drawn in GUI.Drawn)
+                m_out.WriteLine(string.Format(CultureInfo.InvariantCulture, "gui {0:F0} {1:F0} {2:F0}x{3:F0}{4}", drawn.Key.x, drawn.Key.y, drawn.Key.width, drawn.Key.height,
+                    string.IsNullOrEmpty(drawn.Value) ? "" : ": " + drawn.Value));
             Camera cam = Camera.main;
             if (cam == null) return;
             foreach (Type type in new[] { typeof(ZombieBase), typeof(Zombird), typeof(PickupBaseClass), typeof(BreakableObject) })

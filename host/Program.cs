@@ -6,7 +6,7 @@ namespace Host
 {
     public static class Program
     {
-        public const string DefaultPrefsFile = "zombie-lawn.prefs";
+        public const string DefaultPrefsFile = "game.prefs";
 
         public static int Main(string[] args)
         {

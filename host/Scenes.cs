@@ -62,7 +62,7 @@ namespace Host
             MainScene scene = menu.AddComponent<MainScene>();
 
             GameObject title = Obj("Title", menu, 0, 200);
-            Label("TitleText", title, "ZOMBIE LAWN DEFENSE");
+            Label("TitleText", title);
 
             GameObject playHand = Obj("PlayHand", menu, 0, -100);
             PlayButtonManager play = playHand.AddComponent<PlayButtonManager>();
@@ -135,7 +135,7 @@ namespace Host
             rater.container = rateWindow;
             rater.playButton = playButton;
             rater.settingsButton = settingsButton;
-            rater.androidAppRateURL = "market://details?id=com.example.zombielawn";
+            rater.androidAppRateURL = "market://details?id=com.example.game";
 
             GameObject store = Obj("StoreButtonManager", menu);
             Button("Store", store, store.AddComponent<StoreButtonManager>(), "StoreButton_Clicked");
@@ -178,7 +178,7 @@ namespace Host
             listItem.Set("_image", Mesh("Image", item)).Set("_itemContainer", Mesh("Frame", item))
                 .Set("_newIcon", Mesh("NewIcon", item)).Set("_lockedGraphic", Mesh("Lock", item))
                 .Set("_selectedTexture", Art("selected")).Set("_equippedTexture", Art("equipped"))
-                .Set("_selectedEquipedTexture", Art("selectedEquipped")).Set("_notOwnedTexture", Art("notOwned"))
+                .Set("_selectedEquipedTexture", Art("selected, equipped")).Set("_notOwnedTexture", Art("not owned"))
                 .Set("_transparentTexture", Art("transparent")).Set("_newTexture", Art("new")).Set("_lockedTexture", Art("locked"));
             GameObject select = Obj("Select", item);
             select.AddComponent<MeshRenderer>();
@@ -256,6 +256,8 @@ namespace Host
             GameObject dialog = Obj("DialogBox", root, 0, -250);
             DialogBox dbox = dialog.AddComponent<DialogBox>();
             Speakers(dbox);
+            // Hidden, as CutScene leaves the dialog when none plays.
+            for (int i = 0; i < dialog.transform.childCount; i++) dialog.transform.GetChild(i).gameObject.active = false;
 
             GameObject social = Obj("SocialPrompt", root);
             SocialConnection connection = social.AddComponent<SocialConnection>();
@@ -320,7 +322,10 @@ namespace Host
             story.asource = cam.GetComponent<AudioSource>();
             story.levelToLoad = next;
             story.isFinalScene = next == LoadingManager.LVL_MAINMENU;
-            DialogBox dbox = Obj("DialogBox").AddComponent<DialogBox>();
+            // The dialog is drawn by a GUI camera of its own, so it stays in view on every panel.
+            GameObject gui = Obj("DialogLayer", (Transform)null, 0, 0, 1000);
+            Obj("DialogCamera", gui, 0, 0, -10).AddComponent<Camera>().orthographicSize = 320;
+            DialogBox dbox = Obj("DialogBox", gui, 0, -250).AddComponent<DialogBox>();
             Speakers(dbox);
             story.dialogDisplay = dbox;
             for (int i = 0; i < panels.Length; i++)
@@ -545,7 +550,9 @@ namespace Host
             Box(crate, LayerTargets, new Vector3(3, 40, 3));
             Health crateHealth = crate.AddComponent<Health>();
             crateHealth.MaxHealth = 3f;
-            crateHealth.gibChunks = new GameObject[0];
+            GameObject splinters = Prefab(Obj("Splinters"));
+            Obj("Splinter", splinters).AddComponent<Gib>().BounceSound = Clip("WoodBounce");
+            crateHealth.gibChunks = new GameObject[] { splinters };
             crateHealth.HealthBarPrefab = bar;
             GameObject crateGibs = Prefab(Obj("CrateGibs"));
             Obj("Plank", crateGibs).AddComponent<Gib>();

@@ -69,14 +69,14 @@ namespace Tests
             StartBattle(1);
             Wait(0.1f);
             Click("DebugLoadXML");
-            Wait(0.5f);
-            GameObject notice = GameObject.FindGameObjectsWithTag("Untagged").First(g => g.name == "AchievementNotice(Clone)");
+            GameObject notice = null;
+            Assert.True(WaitFor(() => (notice = GameObject.FindGameObjectsWithTag("Untagged").FirstOrDefault(g => g.name == "AchievementNotice(Clone)")) != null, 1f));
             Assert.Equal("Pea Shooter", notice.GetComponentInChildren<SpriteText>().Text);
             Assert.Equal(Camera.main.transform, notice.transform.parent);
             Assert.True(notice.audio.isPlaying);
-            Vector3 start = notice.transform.position;
+            Vector3 start = Camera.main.WorldToScreenPoint(notice.transform.position);
             Wait(0.6f);
-            Assert.True(notice.transform.position.y < start.y);
+            Assert.True(Camera.main.WorldToScreenPoint(notice.transform.position).y < start.y);
             Wait(3.5f);
             Assert.False(notice);
 
@@ -92,13 +92,10 @@ namespace Tests
         {
             Load("MainScene");
             Wait(0.1f);
-            Assert.Contains(GUI.Drawn, d => d.Value == "ZOMBIES SIGHTED ON THE LAWN");
-            Marquee marquee = Find<Marquee>();
-            float x = ((Rect)Field(marquee, "messageRect")).x;
+            float x = GUI.Drawn.Single(d => d.Value == "ZOMBIES SIGHTED ON THE LAWN").Key.x;
             Wait(1f);
-            Assert.True(((Rect)Field(marquee, "messageRect")).x < x);
-            marquee.ShowTicker = false;
-            GUI.Drawn.Clear();
+            Assert.True(GUI.Drawn.Single(d => d.Value == "ZOMBIES SIGHTED ON THE LAWN").Key.x < x);
+            Find<Marquee>().ShowTicker = false;
             Wait(0.1f);
             Assert.Empty(GUI.Drawn);
         }

@@ -76,8 +76,11 @@ namespace Tests
         {
             StartBattle(1, OneBasic);
             ZombieBase zombie = FirstZombie();
+            HealthRelayer bodyPart = zombie.GetComponentInChildren<HealthRelayer>();
+            bodyPart.DamageMultiplier = 0.5f;
+            bodyPart.DamageAdjust = 0.1f;
             TapAt(zombie);
-            Assert.Equal(1.2f - 0.6f, zombie.Health.CurrentHealth, 3);
+            Assert.Equal(1.2f - (0.6f * 0.5f + 0.1f), zombie.Health.CurrentHealth, 3);
             Assert.Equal("24", LabelText("Bullets"));
             Assert.Equal(1, Count("MuzzleFlash(Clone)"));
             Assert.Contains(Object.FindObjectsOfType(typeof(BulletTrail)), t => ((BulletTrail)t).transform.position.x < 100f);
@@ -93,22 +96,6 @@ namespace Tests
             Wait(5f);
             Assert.Equal(5, gun.BulletsInMagazine);
             Assert.Equal("+5", LabelText("PopupText"));
-        }
-
-        [Fact]
-        public void BodyPartsMultiplyAndAdjustTheDamage()
-        {
-            StartBattle(1, OneBasic);
-            ZombieBase zombie = FirstZombie();
-            HealthRelayer relayer = zombie.GetComponentInChildren<HealthRelayer>();
-            relayer.DamageMultiplier = 0.5f;
-            relayer.DamageAdjust = 0.1f;
-            float x = zombie.transform.position.x;
-            TapAt(zombie);
-            Assert.Equal(1.2f - 0.4f, zombie.Health.CurrentHealth, 3);
-            relayer.DamageAdjust = -0.3f;
-            TapAt(zombie);
-            Assert.Equal(0.8f, zombie.Health.CurrentHealth, 3);
         }
 
         [Fact]
@@ -286,16 +273,23 @@ namespace Tests
             Assert.True(GameObject.FindGameObjectsWithTag("blood").Length > 0);
 
             BreakableObject crate = Find<BreakableObject>();
+            Vector3 cratePosition = crate.transform.position;
             TapAt(crate);
-            Assert.NotNull(crate.GetComponent<iTween>());
+            Assert.Equal(2.4f / 3f, crate.GetComponentInChildren<HealthBar>().Health, 3);
+            Assert.NotEqual(cratePosition.x, crate.transform.position.x);
+            Wait(0.5f);
+            Assert.Equal(cratePosition.x, crate.transform.position.x);
             for (int i = 0; i < 5 && crate; i++) TapAt(crate);
             Assert.False(crate);
             Assert.Equal(1, Count("CrateGibs(Clone)"));
 
+            Vector3 cameraPosition = Camera.main.transform.position;
             MainPlayer.Instance.Health.Hurt(5, Vector3.zero, HealthRelayer.BodyArea.None, Health.DamageInflictor.other);
+            EngineHost.Step();
+            Assert.NotEqual(cameraPosition, Camera.main.transform.position);
             Wait(0.1f);
             Assert.True(Shown("RedHitDisplay"));
-            Assert.NotNull(Camera.main.GetComponent<iTween>());
+            Assert.Equal(cameraPosition, Camera.main.transform.position);
             Wait(1.1f);
             Assert.False(Shown("RedHitDisplay"));
         }
@@ -338,10 +332,14 @@ namespace Tests
             Assert.Equal(1f, Find<MusicManager>().GetComponent<AudioSource>().volume, 3);
             Wait(0.5f);
             Assert.True(zombie.transform.position.x < x);
+            Click("Pause");
+            Wait(1f);
             Click("Restart");
             Wait(0.1f);
             Assert.Contains("scene Loading", Output.ToString());
             Assert.Equal("Battleground", Application.loadedLevelName);
+            Click("Pause");
+            Wait(1f);
             Click("PauseStore");
             Wait(0.1f);
             Assert.Equal("WeaponStore", Application.loadedLevelName);

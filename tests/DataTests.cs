@@ -179,11 +179,7 @@ namespace Tests
             cam.gameObject.AddComponent<CameraHelper2D>();
             EngineHost.Step();
             Assert.Equal(TransparencySortMode.Orthographic, cam.transparencySortMode);
-        }
 
-        [Fact]
-        public void Job44_HudHelpers()
-        {
             StartBattle(1);
             Wait(0.1f);
             HUD.Instance.ShowWave(2);
@@ -202,7 +198,8 @@ namespace Tests
 
             hud.GameOver();
             Assert.True((bool)Field(hud, "_gameOver"));
-            Assert.NotNull(hud.gameOverLabel.GetComponent<iTween>());
+            Wait(0.1f);
+            Assert.True(hud.gameOverLabel.transform.localScale.x > 2f);
             hud.NewGame();
             Assert.False((bool)Field(hud, "_gameOver"));
             Assert.Equal(0, GameManager.LevelID);

@@ -30,7 +30,13 @@ namespace Tests
             Player = new Player(Output);
         }
 
-        public void Dispose() { Player.Dispose(); EngineHost.Reset(); }
+        /// <summary>Ends the test, failing it when a script threw: the host printed an error line.</summary>
+        public void Dispose()
+        {
+            Player.Dispose();
+            EngineHost.Reset();
+            Assert.DoesNotContain("\nerror ", "\n" + Output);
+        }
 
         private static readonly List<KeyValuePair<FieldInfo, object>> s_statics = new List<KeyValuePair<FieldInfo, object>>();
 
@@ -130,13 +136,7 @@ namespace Tests
         protected static bool Shown(string name)
         {
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
-            {
-                Transform t = (Transform)o;
-                if (t.name != name) continue;
-                bool shown = true;
-                for (Transform p = t; p != null; p = p.parent) shown &= p.gameObject.active;
-                if (shown) return true;
-            }
+                if (o.name == name && Player.Shown(((Transform)o).gameObject)) return true;
             return false;
         }
 
@@ -169,7 +169,6 @@ namespace Tests
 {
     internal static class TestExtensions
     {
-        public static T Set<T>(this T target, string field, object value) { return Host.SceneKit.Set(target, field, value); }
         public static bool FindButtonEnabled(this Host.Player player, string name) { UIButton b = Host.Player.FindButton(name); return b != null && b.controlIsEnabled; }
     }
 }

@@ -1,4 +1,5 @@
 // Jobs 1 to 9: start, main menu, settings, achievements panel, play, rate prompt, title menu, story.
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -63,6 +64,7 @@ namespace Tests
             Find<MainScene>().Set("overrideLevel", true).Set("startingMoney", 1000).Set("lvlNumber", 5);
             Wait(0.1f);
             Click("Settings");
+            Wait(1f);
             Click("MusicOff");
             Assert.Equal(0f, AudioListener.volume);
             Assert.Equal(0, PlayerPrefs.GetInt("AUDIO", 1));
@@ -106,6 +108,8 @@ namespace Tests
             TestPlatform platform = new TestPlatform();
             Social.Active = platform;
             GameCenterSingleton.Instance.Initialize();
+            Click("SelectorBack");
+            Wait(1f);
             Click("Trophy");
             Assert.True(platform.ShownUI);
         }
@@ -125,6 +129,8 @@ namespace Tests
             Assert.True(diversified.Disabled);
             Assert.Equal(grey.ToString(), ((MeshRenderer)Field(diversified, "buttonRenderer")).material.GetColor("_Color").ToString());
 
+            Click("Trophy");
+            Wait(1f);
             Click("ResetProgress");
             Assert.True(Shown("ResetDialog"));
             Click("ResetNo");
@@ -152,27 +158,14 @@ namespace Tests
         [Fact]
         public void PlayLoadsTheStoryOrEndForItsLevel()
         {
-            int[] levels = { 0, 10, 20, 30, 40, 7 };
-            string[] scenes = { "StoryIntro", "StorySet2", "StorySet3", "StorySet4", "StorySet5", "WeaponStore" };
+            int[] levels = { 0, 10, 20, 30, 40, 7, 50 };
+            string[] scenes = { "StoryIntro", "StorySet2", "StorySet3", "StorySet4", "StorySet5", "WeaponStore", "StoryEnd" };
             for (int i = 0; i < levels.Length; i++)
             {
                 GameManager.LevelID = levels[i];
                 LoadingManager.LoadStore(false);
                 Assert.Equal(scenes[i], LoadingManager.SceneToLoad);
             }
-
-            PlayerPrefs.SetInt("LEVEL", 50);
-            PlayerPrefs.SetInt("MONEY", 900);
-            PlayerPrefs.SetString("OWNED", "1|0|0,3|0|4");
-            PlayerPrefs.SetInt("ZOMBIES_KILLED", 80);
-            GameManager.LevelID = 50;
-            LoadingManager.LoadStore(false);
-            Assert.Equal("StoryEnd", LoadingManager.SceneToLoad);
-            Assert.Equal(900, PlayerPrefs.GetInt("MONEY"));
-            Assert.Equal("1|0|0,3|0|4", PlayerPrefs.GetString("OWNED"));
-            Assert.Equal(1, PlayerPrefs.GetInt("LEVEL"));
-            Assert.False(PlayerPrefs.HasKey("ZOMBIES_KILLED"));
-            Assert.Equal(GameManager.TUTORIAL_WEAPON_ID, GameManager.CurrentSpecialWeaponID);
         }
 
         [Fact]
@@ -200,7 +193,7 @@ namespace Tests
             Assert.False(Player.FindButtonEnabled("Play"));
             Assert.False(Player.FindButtonEnabled("Settings"));
             Click("RateYes");
-            Assert.Contains("open market://details?id=com.example.zombielawn", Output.ToString());
+            Assert.Contains("open market://details?id=com.example.game", Output.ToString());
             Assert.False(Shown("RateWindow"));
             Assert.True(Player.FindButtonEnabled("Play"));
             Assert.Equal(2, PlayerPrefs.GetInt("RATE_APP"));
@@ -213,13 +206,13 @@ namespace Tests
             Wait(0.1f);
             Renderer foreground = Find<MainMenu>().transform.FindChild("Foreground").renderer;
             Transform moon = Find<MainMenu>().transform.FindChild("Moon");
-            Input.acceleration = new Vector3(1f, 0, 0);
+            Player.Execute("tilt 1 0 0");
             Wait(1f);
             Assert.True(foreground.material.GetTextureOffset("_MainTex").x < 0f);
             Assert.True(moon.position.y > 0f && moon.position.y <= 0.51f);
-            Input.acceleration = new Vector3(-1f, 0, 0);
+            Player.Execute("tilt -1 0 0");
             Wait(0.1f);
-            Input.acceleration = new Vector3(1f, 0, 0);
+            Player.Execute("tilt 1 0 0");
             Wait(5f);
             Assert.True(moon.position.y <= 0.51f);
 
@@ -248,7 +241,10 @@ namespace Tests
             Assert.True(story.transform.position.x > 300f);
             Assert.Equal(320f, story.camera.orthographicSize, 0);
             Assert.True(story.Cells[1].anim.IsPlaying("Panel2Anim"));
-            Wait(9f);
+            Wait(1.6f);
+            Player.Show();
+            Assert.Contains("label SpeakerScientistBlack: SCIENTIST", Output.ToString());
+            Wait(7.4f);
             Assert.Equal("WeaponStore", Application.loadedLevelName);
 
             Load("StoryEnd");

@@ -32,6 +32,7 @@ namespace Tests
             Assert.Equal("LEVEL 6", LabelText("StoreLevel"));
             Assert.False(Shown("NewHandguns"));
             Click("Handguns");
+            Wait(1f);
             Assert.True(Shown("HandgunList"));
             Assert.False(Shown("Handguns"));
             Assert.Equal("PEA SHOOTER", LabelText("WeaponName"));
@@ -40,6 +41,10 @@ namespace Tests
             Assert.True(Item("Snubby").Locked);
             Assert.False(Item("Pea Shooter X 2").Locked);
             Assert.False(Item("Pea Shooter X 2").Owned);
+            Player.Show();
+            Assert.Contains("item Pea Shooter: selected, equipped", Output.ToString());
+            Assert.Contains("item Snubby: locked, not owned", Output.ToString());
+            Assert.DoesNotContain("label Speaker", Output.ToString());
 
             Click("Pea Shooter X 2");
             Assert.Equal("PEA SHOOTER X 2", LabelText("WeaponName"));
@@ -52,6 +57,7 @@ namespace Tests
             Assert.Equal("SELECT A WEAPON", LabelText("WeaponName"));
             Assert.True(Shown("Handguns"));
             Click("Specials");
+            Wait(1f);
             Assert.True(Shown("SpecialList"));
             Assert.False(Shown("HandgunList"));
         }
@@ -68,6 +74,7 @@ namespace Tests
             Assert.Contains("80", LabelText("AmmoCost"));
             Assert.Equal("+15", LabelText("AmmoClip"));
             Click("Melee");
+            Wait(1f);
             Assert.Equal("new", ((MeshRenderer)Field(Item(GameData.MeleeWeapons[1003].Name), "_newIcon")).material.mainTexture.name);
         }
 
@@ -76,6 +83,7 @@ namespace Tests
         {
             OpenStore(5, 1000);
             Click("Handguns");
+            Wait(1f);
             Click("Pea Shooter X 2");
             Click("Buy");
             Assert.Equal(550, Wallet.Money);
@@ -94,9 +102,10 @@ namespace Tests
         {
             OpenStore(5, 100);
             Click("Melee");
+            Wait(1f);
             Click(GameData.MeleeWeapons[1002].Name);
             Click("Buy");
-            Assert.True(((AudioSource)Field(Find<WeaponDetailHandler>(), "_errorSound")).isPlaying);
+            Assert.Contains("sound ErrorSound", Output.ToString());
             Assert.Equal(100, Wallet.Money);
             Assert.False(ItemsOwnedList.Instance.CheckOwned(1002));
         }
@@ -108,6 +117,7 @@ namespace Tests
             PlayerPrefs.SetInt("SPECIAL_PURCHASED", 1);
             OpenStore(5, 1000);
             Click("Melee");
+            Wait(1f);
             Click(GameData.MeleeWeapons[1002].Name);
             Click("Buy");
             Assert.Equal(2, PlayerPrefs.GetInt("DIVERSIFIED"));
@@ -121,6 +131,7 @@ namespace Tests
             ItemsOwnedList.Instance.RefreshList();
             OpenStore(5, 0);
             Click("Handguns");
+            Wait(1f);
             Click("Pea Shooter X 2");
             Assert.True(Shown("Equip"));
             Click("Equip");
@@ -140,6 +151,7 @@ namespace Tests
             Assert.Equal("AMMO 45", LabelText("AmmoInfo"));
             Assert.Equal(120, PlayerPrefs.GetInt("MONEY"));
             Click("Specials");
+            Wait(1f);
             Click("DetailAmmo");
             Assert.Equal("AMMO: 60", LabelText("WeaponAmmo"));
             Assert.Equal(40, Wallet.Money);
@@ -155,9 +167,11 @@ namespace Tests
             Load("WeaponStore");
             Wait(19.5f);
             Assert.Contains("CLICK THE HIGHLIGHTED BUTTON", LabelText("InfoText"));
+            Assert.Null(Host.Player.FindButton("DetailBack"));
             Assert.False(Player.FindButtonEnabled("Handguns"));
             Assert.False(Player.FindButtonEnabled("Fight"));
             Click("Specials");
+            Wait(1f);
             Assert.Equal(300, Wallet.Money);
             Assert.False(Player.FindButtonEnabled("Equip"));
             Click("Buy");

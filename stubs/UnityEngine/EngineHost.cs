@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's own loop, which the game never calls by name: the host (and the
 // tests) drive it. It keeps the live objects, builds scenes through the builders the host
 // registers, runs the MonoBehaviour life (Awake, Start, FixedUpdate, Update, LateUpdate, OnGUI,
-// OnDestroy), Invoke and coroutines, deferred Destroy and level loads, one fixed step a frame.
+// OnDestroy), Invoke and coroutines, deferred Destroy and level loads, one fixed step a frame. An
+// exception in a script's callback is reported, as Unity's console shows it, and the frame goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,10 +28,14 @@ namespace UnityEngine
         /// <summary>Seconds a frame lasts.</summary>
         public static float FrameTime = 0.02f;
 
-        /// <summary>Raised for Debug lines, scene loads and opened addresses.</summary>
+        /// <summary>Raised for Debug lines, scene loads, opened addresses and sounds as they start.</summary>
         public static event Action<string> Logged;
         public static event Action<string> SceneLoaded;
         public static event Action<string> UrlOpened;
+        public static event Action<string> SoundStarted;
+
+        /// <summary>Raised for an exception thrown in a script's callback; with no listener it is thrown on.</summary>
+        public static event Action<Exception> ScriptError;
 
         /// <summary>Lines that Gizmos drew since the last Reset.</summary>
         public static readonly List<KeyValuePair<Vector3, Vector3>> GizmoLines = new List<KeyValuePair<Vector3, Vector3>>();
@@ -41,6 +46,13 @@ namespace UnityEngine
 
         internal static void Log(string line) { if (Logged != null) Logged(line); }
         internal static void OpenURL(string url) { if (UrlOpened != null) UrlOpened(url); }
+        internal static void Sound(AudioClip clip) { if (clip != null && SoundStarted != null) SoundStarted(clip.name); }
+
+        private static void Report(Exception e)
+        {
+            if (ScriptError == null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw();
+            ScriptError(e);
+        }
 
         /// <summary>Destroys every object and clears time, input, resources and pending work.</summary>
         public static void Reset()
@@ -53,6 +65,7 @@ namespace UnityEngine
             s_pendingAwake.Clear();
             s_resources.Clear();
             GizmoLines.Clear();
+            GUI.Drawn.Clear();
             s_pendingLevel = null;
             s_deferAwake = 0;
             Application.s_loadedLevelName = string.Empty;
@@ -253,13 +266,6 @@ namespace UnityEngine
 
         #region Frames
 
-        /// <summary>Runs frames for the given time.</summary>
-        public static void Run(float seconds)
-        {
-            int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
-            for (int i = 0; i < frames; i++) Step();
-        }
-
         /// <summary>Runs one frame.</summary>
         public static void Step()
         {
@@ -282,6 +288,7 @@ namespace UnityEngine
             ForEachBehaviour("LateUpdate");
             foreach (GameObject go in LiveObjects())
                 if (go.active) foreach (Component c in go.m_components.ToArray()) if (c is Animation && c) ((Animation)c).Advance(FrameTime);
+            GUI.Drawn.Clear();
             ForEachBehaviour("OnGUI");
             ResumeCoroutines(typeof(WaitForEndOfFrame));
 
@@ -341,11 +348,7 @@ namespace UnityEngine
         internal static object Call(object target, MethodInfo m, object[] args)
         {
             try { return m.Invoke(target, args); }
-            catch (TargetInvocationException e)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
-            }
+            catch (TargetInvocationException e) { Report(e.InnerException); return null; }
         }
 
         #endregion
@@ -395,7 +398,10 @@ namespace UnityEngine
 
         private static void Advance(Coroutine co)
         {
-            if (!co.m_routine.MoveNext())
+            bool more;
+            try { more = co.m_routine.MoveNext(); }
+            catch (Exception e) { more = false; Report(e); }
+            if (!more)
             {
                 co.m_done = true;
                 s_coroutines.Remove(co);

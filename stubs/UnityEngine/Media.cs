@@ -1,6 +1,7 @@
 // Stand-in for Unity's sound, animation and particles (UnityEngine): sources and clips that keep
-// their settings and play nothing, named animation states whose clips advance each frame and fire
-// their events, and particle systems that keep Play, Pause and Emit.
+// their settings and play nothing but tell the host when a sound starts, named animation states
+// whose clips advance each frame and fire their events, and particle systems that keep Play, Pause
+// and Emit.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -36,11 +37,21 @@ namespace UnityEngine
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
 
         public bool isPlaying { get { return m_clip != null && Time.time < m_playingUntil; } }
-        public void Play() { if (m_clip != null) m_playingUntil = Time.time + m_clip.length; }
+        public void Play()
+        {
+            if (m_clip == null) return;
+            m_playingUntil = Time.time + m_clip.length;
+            EngineHost.Sound(m_clip);
+        }
+
         public void Play(ulong delay) { Play(); }
         public void Stop() { m_playingUntil = float.MinValue; }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { OneShots.Add(clip); }
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+            OneShots.Add(clip);
+            EngineHost.Sound(clip);
+        }
     }
 
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }

@@ -165,17 +165,11 @@ namespace UnityEngine
         private static readonly GUISkin s_skin = new GUISkin();
         public static GUISkin skin { get { return s_skin; } }
 
-        /// <summary>What GUI drew in the last frames: the latest box or label at each call site kept in order.</summary>
+        /// <summary>The boxes and labels drawn in the last frame's OnGUI, in order.</summary>
         public static readonly List<KeyValuePair<Rect, string>> Drawn = new List<KeyValuePair<Rect, string>>();
 
-        public static void Box(Rect position, string text, GUIStyle style) { Keep(position, text); }
-        public static void Label(Rect position, string text, GUIStyle style) { Keep(position, text); }
-
-        private static void Keep(Rect position, string text)
-        {
-            Drawn.Add(new KeyValuePair<Rect, string>(position, text));
-            if (Drawn.Count > 64) Drawn.RemoveAt(0);
-        }
+        public static void Box(Rect position, string text, GUIStyle style) { Drawn.Add(new KeyValuePair<Rect, string>(position, text)); }
+        public static void Label(Rect position, string text, GUIStyle style) { Drawn.Add(new KeyValuePair<Rect, string>(position, text)); }
     }
 
     public static class Gizmos

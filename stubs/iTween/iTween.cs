@@ -1,14 +1,15 @@
 // Stand-in for the iTween plug-in: a small working replacement. Each call adds a tween component to
-// its target that runs over time, after its delay, with its ease type: MoveTo, MoveAdd, RotateTo,
-// ValueTo (sends "onupdate" with the value), FadeTo (alpha of the object's materials), PunchScale
-// and ShakePosition (back to the start when done) and AudioTo (volume and pitch of the source).
+// its target that runs over time, after its delay, with its ease type: MoveTo, MoveAdd (in the
+// object's own space unless "space" says World), RotateTo, ValueTo (sends "onupdate" with the
+// value), FadeTo (alpha of the object's materials), PunchScale and ShakePosition (back to the start
+// when done) and AudioTo (volume and pitch of the source).
 using System;
 using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeOutExpo, easeInExpo }
+    public enum EaseType { linear, easeInQuad, easeOutExpo }
 
     private enum Kind { MoveTo, MoveAdd, RotateTo, ValueTo, FadeTo, PunchScale, ShakePosition, AudioTo }
 
@@ -73,7 +74,7 @@ public class iTween : MonoBehaviour
         switch (m_kind)
         {
             case Kind.MoveTo: m_from = transform.position; m_to = Vector(m_args, "position"); break;
-            case Kind.MoveAdd: m_from = transform.position; m_to = m_from + Vector(m_args, "amount"); break;
+            case Kind.MoveAdd: m_from = Vector3.zero; m_to = Vector(m_args, "amount"); break;
             case Kind.RotateTo: m_from = transform.eulerAngles; m_to = Vector(m_args, "rotation"); break;
             case Kind.ValueTo: m_fromValue = Number(m_args, "from", 0f); m_toValue = Number(m_args, "to", 1f); break;
             case Kind.FadeTo: m_fromValue = Alpha(); m_toValue = Number(m_args, "alpha", 0f); break;
@@ -110,10 +111,7 @@ public class iTween : MonoBehaviour
         switch (m_ease)
         {
             case EaseType.easeInQuad: return t * t;
-            case EaseType.easeOutQuad: return -t * (t - 2f);
-            case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
             case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
-            case EaseType.easeInExpo: return t <= 0f ? 0f : (float)Math.Pow(2, 10 * (t - 1));
             default: return t;
         }
     }
@@ -123,8 +121,13 @@ public class iTween : MonoBehaviour
         float e = Ease(t);
         switch (m_kind)
         {
-            case Kind.MoveTo:
-            case Kind.MoveAdd: transform.position = m_from + (m_to - m_from) * e; break;
+            case Kind.MoveTo: transform.position = m_from + (m_to - m_from) * e; break;
+            case Kind.MoveAdd:
+                // As iTween does, the amount is added step by step in the object's own space unless its space is World.
+                Vector3 step = m_to * e - m_from;
+                m_from += step;
+                transform.Translate(step, m_args["space"] is Space ? (Space)m_args["space"] : Space.Self);
+                break;
             case Kind.RotateTo:
                 transform.eulerAngles = new Vector3(LerpAngle(m_from.x, m_to.x, e), LerpAngle(m_from.y, m_to.y, e), LerpAngle(m_from.z, m_to.z, e));
                 break;
