@@ -31,7 +31,7 @@ public class Sprite : MonoBehaviour { }
 
 public class UIButton : MonoBehaviour
 {
-    public enum CONTROL_STATE { NORMAL, OVER, ACTIVE, DISABLED }
+    public enum CONTROL_STATE { OVER = 1, ACTIVE }
 
     public MonoBehaviour scriptWithMethodToInvoke;
     public string methodToInvoke = string.Empty;

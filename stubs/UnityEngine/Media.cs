@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioRolloffMode { Linear = 1 }
 
     public class AudioClip : Object
     {
@@ -45,7 +45,6 @@ namespace UnityEngine
         }
 
         public void Play(ulong delay) { Play(); }
-        public void Stop() { m_playingUntil = float.MinValue; }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
@@ -54,7 +53,7 @@ namespace UnityEngine
         }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4 }
 
     public sealed class AnimationEvent
     {
@@ -103,7 +102,6 @@ namespace UnityEngine
             if (m_clip == null) m_clip = clip;
         }
 
-        public bool isPlaying { get { foreach (AnimationState s in m_states) if (s.enabled) return true; return false; } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
         public bool Play() { return m_clip != null && Play(m_clip.name); }
@@ -118,7 +116,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string name) { Play(name); }
         public void CrossFade(string name, float fadeLength) { Play(name); }
 
         public void Blend(string name)
@@ -127,7 +124,6 @@ namespace UnityEngine
             if (state != null && !state.enabled) { state.enabled = true; state.time = 0f; }
         }
 
-        public void Stop() { foreach (AnimationState s in m_states) s.enabled = false; }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
 
         /// <summary>Moves each playing state on and fires the events it passes.</summary>
@@ -179,7 +175,6 @@ namespace UnityEngine
         public float maxSize { get; set; }
         public float minEnergy { get; set; }
         public float maxEnergy { get; set; }
-        public int particleCount { get; private set; }
-        public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color) { particleCount++; }
+        public void Emit(Vector3 pos, Vector3 velocity, float size, float energy, Color color) { }
     }
 }

@@ -84,7 +84,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return m_transform; } }
-        public GameObject gameObject { get { return this; } }
         public string tag = "Untagged";
         public int layer;
 
@@ -140,7 +139,6 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type) { return m_transform.GetComponentInChildren(type); }
         public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
         public T[] GetComponentsInChildren<T>() where T : Component { return m_transform.GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_transform.GetComponentsInChildren<T>(includeInactive); }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
@@ -148,9 +146,6 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -185,9 +180,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.transform; } }
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
 
         public Component GetComponentInChildren(Type type)
@@ -197,7 +190,6 @@ namespace UnityEngine
         }
 
         public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
-        public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
         {
@@ -227,9 +219,7 @@ namespace UnityEngine
         public AudioSource audio { get { return m_gameObject.audio; } }
         public Animation animation { get { return m_gameObject.animation; } }
 
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
+        public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, null, options); }
 
         /// <summary>Engine components copy their hidden state here when Instantiate clones them.</summary>
         internal virtual void CopyFrom(Component original) { }
@@ -266,7 +256,6 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine, null); }
@@ -280,7 +269,7 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, methodName); }
     }
 
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         private Transform m_parent;
         private readonly List<Transform> m_children = new List<Transform>();
@@ -291,7 +280,6 @@ namespace UnityEngine
         private Quaternion m_eulerHintRotation = new Quaternion(0, 0, 0, 0);
 
         internal IEnumerable<Transform> Children() { return m_children.ToArray(); }
-        public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 
         public Transform parent
         {
@@ -335,7 +323,6 @@ namespace UnityEngine
         }
 
         public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
-        public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
         public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
 
         public Vector3 lossyScale

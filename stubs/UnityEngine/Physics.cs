@@ -15,9 +15,7 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        [SerializeField] private Vector3 m_center = Vector3.zero;
         [SerializeField] private Vector3 m_size = Vector3.one;
-        public Vector3 center { get { return m_center; } set { m_center = value; } }
         public Vector3 size { get { return m_size; } set { m_size = value; } }
 
         /// <summary>Distance along the ray to where it enters the box, or null.</summary>
@@ -29,7 +27,7 @@ namespace UnityEngine
             float tMin = 0f, tMax = float.MaxValue;
             for (int i = 0; i < 3; i++)
             {
-                float min = m_center[i] - m_size[i] / 2f, max = m_center[i] + m_size[i] / 2f;
+                float min = -m_size[i] / 2f, max = m_size[i] / 2f;
                 if (Math.Abs(d[i]) < 1e-9f)
                 {
                     if (o[i] < min || o[i] > max) return null;
@@ -70,8 +68,6 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers); }
         public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray, distance, DefaultRaycastLayers); }
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return RaycastAll(new Ray(origin, direction)); }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance) { return RaycastAll(new Ray(origin, direction), distance); }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask) { return RaycastAll(new Ray(origin, direction), distance, layerMask); }
 
         public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask)
         {

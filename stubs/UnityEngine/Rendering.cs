@@ -4,13 +4,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TransparencySortMode { Default, Perspective, Orthographic }
+    public enum TransparencySortMode { Orthographic = 2 }
 
     public class Camera : Behaviour
     {
         [SerializeField] private float m_orthographicSize = 5f;
         [SerializeField] private float m_nearClipPlane = 0.3f;
-        public bool orthographic = true;
         public TransparencySortMode transparencySortMode { get; set; }
         public float orthographicSize { get { return m_orthographicSize; } set { m_orthographicSize = value; } }
         public float nearClipPlane { get { return m_nearClipPlane; } set { m_nearClipPlane = value; } }

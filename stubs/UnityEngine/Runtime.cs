@@ -14,19 +14,18 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return EngineHost.FrameTime; } }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended = 3, Canceled }
 
     public struct Touch
     {
-        public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
         public TouchPhase phase { get; internal set; }
     }
 
-    public enum KeyCode { None = 0, Alpha5 = 53, Mouse0 = 323 }
+    public enum KeyCode { Alpha5 = 53, Mouse0 = 323 }
 
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
 
     public static class Input
     {
@@ -56,7 +55,7 @@ namespace UnityEngine
             if (down || s_fingerWasDown)
             {
                 TouchPhase phase = !s_fingerWasDown ? TouchPhase.Began : down ? TouchPhase.Moved : TouchPhase.Ended;
-                s_touches.Add(new Touch { fingerId = 0, position = down ? s_finger.Value : s_lastFinger, phase = phase });
+                s_touches.Add(new Touch { position = down ? s_finger.Value : s_lastFinger, phase = phase });
             }
             if (down) s_lastFinger = s_finger.Value;
             s_fingerWasDown = down;
