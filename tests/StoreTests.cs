@@ -156,7 +156,7 @@ namespace Tests
             Assert.Equal("AMMO: 60", LabelText("WeaponAmmo"));
             Assert.Equal(40, Wallet.Money);
             Click("DetailAmmo");
-            Assert.True(((AudioSource)Field(Find<WeaponDetailHandler>(), "_errorSound")).isPlaying);
+            Assert.Contains("sound ErrorSound", Output.ToString());
             Assert.Equal(60, ItemsOwnedList.Instance.GetWeaponAmmo(2001));
         }
 
