@@ -126,9 +126,10 @@ namespace Host
             return true;
         }
 
-        /// <summary>Whether an enabled camera of the scene has the object in its view.</summary>
-        private static bool OnScreen(GameObject go)
+        /// <summary>Whether the object is shown and an enabled camera of the scene has it in view.</summary>
+        private static bool Visible(GameObject go)
         {
+            if (!Shown(go)) return false;
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
             {
                 Camera cam = (Camera)o;
@@ -151,7 +152,7 @@ namespace Host
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
             {
                 UIButton b = (UIButton)o;
-                if (Shown(b.gameObject) && OnScreen(b.gameObject) && (string.Equals(b.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(Caption(b), name, StringComparison.OrdinalIgnoreCase)))
+                if (Visible(b.gameObject) && (string.Equals(b.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(Caption(b), name, StringComparison.OrdinalIgnoreCase)))
                     return b;
             }
             return null;
@@ -177,18 +178,18 @@ namespace Host
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
             {
                 UIButton b = (UIButton)o;
-                if (Shown(b.gameObject) && OnScreen(b.gameObject)) buttons.Add(Caption(b) + (b.controlIsEnabled ? "" : " (disabled)"));
+                if (Visible(b.gameObject)) buttons.Add(Caption(b) + (b.controlIsEnabled ? "" : " (disabled)"));
             }
             m_out.WriteLine("buttons: " + string.Join(", ", buttons));
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)))
             {
                 SpriteText label = (SpriteText)o;
-                if (Shown(label.gameObject) && OnScreen(label.gameObject) && label.Text.Length > 0) m_out.WriteLine("label " + label.name + ": " + label.Text);
+                if (Visible(label.gameObject) && label.Text.Length > 0) m_out.WriteLine("label " + label.name + ": " + label.Text);
             }
             foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(WeaponListItem)))
             {
                 WeaponListItem item = (WeaponListItem)o;
-                if (Shown(item.gameObject) && OnScreen(item.gameObject)) m_out.WriteLine("item " + item.WeaponName + ": " + Marks(item.transform));
+                if (Visible(item.gameObject)) m_out.WriteLine("item " + item.WeaponName + ": " + Marks(item.transform));
             }
             foreach (KeyValuePair<Rect, string> drawn in GUI.Drawn)
                 m_out.WriteLine(string.Format(CultureInfo.InvariantCulture, "gui {0:F0} {1:F0} {2:F0}x{3:F0}{4}", drawn.Key.x, drawn.Key.y, drawn.Key.width, drawn.Key.height,
