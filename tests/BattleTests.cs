@@ -75,6 +75,12 @@ namespace Tests
         public void Job22_Handgun()
         {
             StartBattle(1, OneBasic);
+            Wait(0.1f);
+            HUD.Instance.ShowHandgunPopup(5);
+            Wait(2f);
+            HUD.Instance.ShowHandgunPopup(5);
+            Wait(1.5f);
+            Assert.True(HUD.Instance.handgunPopup.goText.active);
             ZombieBase zombie = FirstZombie();
             HealthRelayer bodyPart = zombie.GetComponentInChildren<HealthRelayer>();
             bodyPart.DamageMultiplier = 0.5f;
@@ -166,6 +172,7 @@ namespace Tests
             Tap(100, 100);
             Wait(1.5f);
             Assert.Equal(1f, melee.StaminaBar.Health, 2);
+            Assert.Equal(0, Count("MeleeSwipeTrail"));
         }
 
         [Fact]
@@ -204,6 +211,9 @@ namespace Tests
             Shoot(exploder);
             Assert.True(player.CurrentHealth <= before - 15f);
             Assert.True(!other || other.Health.Dead);
+            before = player.CurrentHealth;
+            ResourceBank.PlaceGrenade(new Vector3(-30f, 0f, -5f));
+            Assert.Equal(before, player.CurrentHealth);
         }
 
         [Fact]
@@ -274,6 +284,7 @@ namespace Tests
 
             BreakableObject crate = Find<BreakableObject>();
             Vector3 cratePosition = crate.transform.position;
+            crate.GetComponent<Health>().gibChunks = new GameObject[0];
             TapAt(crate);
             Assert.Equal(2.4f / 3f, crate.GetComponentInChildren<HealthBar>().Health, 3);
             Assert.NotEqual(cratePosition.x, crate.transform.position.x);
@@ -375,6 +386,7 @@ namespace Tests
             Assert.Equal("2", LabelText("ZombiesKilled"));
             Assert.True(Shown("BonusContainer"));
             Assert.EndsWith(")10", LabelText("Bonus"));
+            Assert.EndsWith(")" + PlayerPrefs.GetInt("MONEY"), LabelText("TotalCollected"));
             Assert.Equal(2, PlayerPrefs.GetInt("LEVEL"));
             Assert.Equal(2, GameManager.LevelID);
             Assert.Equal(30, ItemsOwnedList.Instance.GetWeaponAmmo(2001));
@@ -420,6 +432,10 @@ namespace Tests
             Assert.Contains("LEVEL 2 FAILED", LabelText("LevelResult"));
             Assert.Equal("GameOverMusic", Find<MusicManager>().GetComponent<AudioSource>().clip.name);
             Assert.Equal(0, PlayerPrefs.GetInt("LEVEL"));
+            Object.Destroy(MainPlayer.Instance.gameObject);
+            EngineHost.Step();
+            GameReview.Instance.Show();
+            Assert.Contains("LEVEL 2 FAILED", LabelText("LevelResult"));
         }
 
         [Fact]

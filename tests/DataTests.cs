@@ -151,6 +151,12 @@ namespace Tests
             Assert.Equal(4, EngineHost.GizmoLines.Count);
             Assert.Equal(new Vector3(0, 0, 0), EngineHost.GizmoLines[0].Key);
             Assert.Equal(new Vector3(2, 0, 0), EngineHost.GizmoLines[0].Value);
+            Gizmos.matrix = Matrix4x4.TRS(new Vector3(10, 0, 0), Quaternion.identity, Vector3.one);
+            GizmoEx.Square(new Vector3(1, 0, 1), new Vector3(2, 2, 2));
+            Gizmos.matrix = Matrix4x4.identity;
+            Assert.Equal(new Vector3(10, 0, 0), EngineHost.GizmoLines[4].Key);
+            GizmoEx.Axes(Vector3.zero, Vector3.one);
+            Assert.Equal(new Vector3(0, 0, 1), EngineHost.GizmoLines[10].Value);
 
             GameObject bubbleObject = new GameObject("Bubble");
             DialogBubble bubble = bubbleObject.AddComponent<DialogBubble>();

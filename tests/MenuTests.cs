@@ -217,14 +217,16 @@ namespace Tests
             Assert.True(moon.position.y <= 0.51f);
 
             PlayerPrefs.SetInt("MONEY", 75);
+            Click("TitleSettings");
+            Assert.False(PlayerPrefs.HasKey("MONEY"));
+            PlayerPrefs.SetInt("MONEY", 75);
+            PlayerPrefs.SetInt("LEVEL", 5);
             Click("TitlePlay");
             Assert.Equal(75, Wallet.Money);
             Wait(0.1f);
-            Assert.Equal("MainScene", Application.loadedLevelName);
             Assert.Contains("scene Loading", Output.ToString());
-            Wait(0.1f);
-            Click("TitleSettings");
-            Assert.False(PlayerPrefs.HasKey("MONEY"));
+            Assert.Equal("WeaponStore", Application.loadedLevelName);
+            Assert.Equal(5, GameManager.LevelID);
         }
 
         [Fact]

@@ -32,9 +32,9 @@ public class Achievement : MonoBehaviour
 
     #endregion
 
-    #region Constructors
+    #region Unity Methods
 
-    public Achievement()
+    private void Awake()
     {
         RefreshAchievementStatus();
     }

@@ -58,10 +58,12 @@ public class AchievementDisplay : MonoBehaviour
     void Update()
     {
         //for testing
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.Alpha5))
         {
             Show("Test Achievement");
         }
+#endif
     }
     /// <summary>
     /// This starts and controls the animations of an achievement completion.

@@ -26,7 +26,7 @@ public class BloodSplatter : MonoBehaviour {
 			bloodSplatter.Rotate(new Vector3(0, rotation, 0));
 			Vector3 position = new Vector3(transform.position.x + 0.75f, transform.position.y + 3, transform.position.z + startingHeight);
 
-			var splat = Instantiate(bloodSplatter, position, Quaternion.identity) as Transform;
+			var splat = Instantiate(bloodSplatter, position, bloodSplatter.rotation) as Transform;
 			bloodSplatters = GameObject.FindGameObjectsWithTag("blood");
 
 			if (bloodSplatters.Length > bloodEmmision && splat != null) {

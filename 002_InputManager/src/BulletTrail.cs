@@ -4,9 +4,10 @@ public class BulletTrail : MonoBehaviour
 {
 	#region Variables
 	private bool m_animating;
+	private float m_shotTime;
 
 	#region Static Variables
-	private static float m_speed = 300f, m_shotTime;
+	private static float m_speed = 300f;
 	#endregion
 	#endregion
 

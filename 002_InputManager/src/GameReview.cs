@@ -78,13 +78,13 @@ public class GameReview : MonoBehaviour
 		}
 		
 		//add calculations to the pending value
-		int medicalBill = GetMedicalBill(MainPlayer.Instance.Health.CurrentHealth);
+		int medicalBill = GetMedicalBill(MainPlayer.Instance == null ? 0f : MainPlayer.Instance.Health.CurrentHealth);
 		int bonus = GetLevelBonus();
 		if(bonus > 0)
 			AnimateBonus(bonus);
 		
 		SetupInGameReview(Wallet.PendingTransaction, medicalBill, bonus);
-		CommitWallet(medicalBill, 0); //addition of money already done
+		CommitWallet(medicalBill, bonus); //the earnings are already pending; the bonus is added here
 	}
 	#endregion Public Methods
 	
@@ -144,7 +144,7 @@ public class GameReview : MonoBehaviour
 	private int GetLevelBonus()
 	{
 		int bonus = 0;
-		if(MainPlayer.Instance.Health.CurrentHealth == 100)
+		if(MainPlayer.Instance != null && MainPlayer.Instance.Health.CurrentHealth == 100)
 		{
 			int levelNumber = GameManager.LevelID + 1;
 			if(levelNumber >= 0 && levelNumber <= 10)

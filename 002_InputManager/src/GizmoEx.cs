@@ -191,7 +191,7 @@ public class GizmoEx {
 		Path(positionObject(yAxis, position, size), false);
 
 		Gizmos.color = Color.blue;
-		Vector3[] zAxis = new Vector3[] { mc, m2 * 2 };
+		Vector3[] zAxis = new Vector3[] { mc, m6 * 2 };
 		Path(positionObject(zAxis, position, size), false);
 
 		Gizmos.color = saveGizColor;
@@ -477,7 +477,7 @@ public class GizmoEx {
 		Vector3[] tempShape = new Vector3[shape.Length];
 		
 		for( int i = 0; i < shape.Length; i++) {
-			tempShape[i] = Gizmos.matrix.MultiplyPoint(new Vector3(shape[i].x * size.x, shape[i].y * size.y, shape[i].z * size.z) + position);
+			tempShape[i] = new Vector3(shape[i].x * size.x, shape[i].y * size.y, shape[i].z * size.z) + position;
 		}
 		
 		return tempShape;

@@ -41,7 +41,7 @@ public class Grenade : MonoBehaviour
             }
         }
 
-        if (myPos.x - ExplosionRadius < MainPlayer.Instance.transform.position.x) 
+        if (Mathf.Abs(MainPlayer.Instance.transform.position.x - myPos.x) < ExplosionRadius) 
 		{
             MainPlayer.Instance.Health.Hurt(PlayerDamageAmount, MainPlayer.Instance.transform.position, HealthRelayer.BodyArea.Torso, Health.DamageInflictor.other);
         }

@@ -170,7 +170,7 @@ public class Handgun : MonoBehaviour, IPausable
 			Vector3 shotStartPosition = new Vector3(0,0.2f,0);
 
 			//set up the ray for the shot
-			RaycastHit[] raycastHits = Physics.RaycastAll(new Ray(shotStartPosition,GetMouseHit() ), SHOT_RAY_DISTANCE, m_bulletLayerMask);	
+			RaycastHit[] raycastHits = Physics.RaycastAll(new Ray(shotStartPosition,GetMouseHit() - shotStartPosition), SHOT_RAY_DISTANCE, m_bulletLayerMask);	
 			RaycastHit hit = new RaycastHit();	
 			
 			//has it hit a zombie?
@@ -257,6 +257,8 @@ public class Handgun : MonoBehaviour, IPausable
 		//muzzle flash
 		m_muzzleFlashMaterial = new Material(Shader.Find("Particles/Additive"));
 		m_muzzleFlashMaterial.mainTexture = m_properties.MuzzleFlashImage;
+		if (m_muzzleFlashInstance != null && m_muzzleFlashInstance.renderer)
+			m_muzzleFlashInstance.renderer.material = m_muzzleFlashMaterial;
 
 		//weapon sprite
 		Material material = new Material(Shader.Find("RenviTia/2D Colored"));

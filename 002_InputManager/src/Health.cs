@@ -90,14 +90,12 @@ public class Health : MonoBehaviour {
 			}
 
 			// spawn the gib chunk
-			if ( gibChunks.Length == 0)
-				return;
-
-			for ( int i=0, length = 1; i < length; i++ ) {
-				GameObject ch = (GameObject)Instantiate ( gibChunks[Random.Range(0, gibChunks.Length)], hitLocation, Quaternion.identity );
-				Gib gib = ch.transform.GetComponentInChildren ( typeof(Gib) ) as Gib;	// our main GameObject should have a component Gib that handles it's own initialization
-				gib.Initialize( this.transform.position );
-			}
+			if ( gibChunks.Length > 0)
+				for ( int i=0, length = 1; i < length; i++ ) {
+					GameObject ch = (GameObject)Instantiate ( gibChunks[Random.Range(0, gibChunks.Length)], hitLocation, Quaternion.identity );
+					Gib gib = ch.transform.GetComponentInChildren ( typeof(Gib) ) as Gib;	// our main GameObject should have a component Gib that handles it's own initialization
+					gib.Initialize( this.transform.position );
+				}
 		}
 
 		if ( HealthBarPrefab != null && m_healthBar == null && m_currentHealth > 0) {

@@ -55,7 +55,7 @@ public class MainMenu : MonoBehaviour
         _dir.y = Input.acceleration.x;
 
         if (_dir.sqrMagnitude > 1)
-            _dir.normalized.Normalize();
+            _dir.Normalize();
 
         if (_py < _dir.y)
         {
@@ -80,7 +80,8 @@ public class MainMenu : MonoBehaviour
     {
         Wallet.Load();
 
-        LoadingManager.LoadMainMenu();
+        GameManager.LevelID = PlayerPrefs.GetInt("LEVEL", 0);
+        LoadingManager.LoadStore(false);
     }
 
     private void Settings()

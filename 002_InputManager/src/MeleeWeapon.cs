@@ -122,6 +122,7 @@ public class MeleeWeapon : MonoBehaviour, IPausable
 				
 					float touchToLast = Vector3.Distance(m_tempValFingerPos, m_lastPosition);
 					m_tempValInt = 0;
+					bool newHit = false;
 					for (int i = 0; i < m_tempRaycastHits.Length && i < m_swipedObjectsPrev.Length; ++i)
 					{
 						if (m_tempRaycastHits[i].distance > touchToLast)
@@ -141,6 +142,7 @@ public class MeleeWeapon : MonoBehaviour, IPausable
 						
 						if (!m_tempValBool)
 						{
+							newHit = true;
 							DamageStamina(5.0f);
 							if (SpawnArea.Instance.Zombies.ContainsKey(m_tempRaycastHits[i].transform.name))
 							{
@@ -158,7 +160,7 @@ public class MeleeWeapon : MonoBehaviour, IPausable
 						++m_tempValInt;
 					}
 								
-					if (m_tempRaycastHits.Length > 0 && m_properties.SwipeHitSound)
+					if (newHit && m_properties.SwipeHitSound)
 					{
 						AudioManager.ChSwipe.Play(m_properties.SwipeHitSound, AudioPriority.High);
 					}
@@ -220,6 +222,10 @@ public class MeleeWeapon : MonoBehaviour, IPausable
 		
 	public void BeginSwipeRenderer()
 	{
+		if (m_trail)
+		{
+			m_trail.EndSwipe();
+		}
 		GameObject go = new GameObject("MeleeSwipeTrail");
 		m_trail = go.AddComponent<SwipeTrail>();
 		m_trail.Initialize(GetMouseHit(), m_properties.SwipeLifetime, m_properties.SwipeWidth, m_properties.SwipeImage);

@@ -39,7 +39,7 @@ public class MoneyPopup : MonoBehaviour
 
         anim.Play();
 
-        StartCoroutine(HideAfterPopup());
+        StartCoroutine("HideAfterPopup");
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public class MoneyPopup : MonoBehaviour
 
         anim.Play();
 
-        StartCoroutine(HideAfterPopup());
+        StartCoroutine("HideAfterPopup");
     }
 
     IEnumerator HideAfterPopup()

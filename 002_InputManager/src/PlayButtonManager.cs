@@ -60,7 +60,7 @@ public class PlayButtonManager : MonoBehaviour {
         bool shouldStartGame = false;
         float newRotation = Mathf.MoveTowardsAngle(obj.transform.eulerAngles.z, rotation, (speed * Time.deltaTime));
         float currRotation = obj.transform.eulerAngles.z;
-        if (newRotation == currRotation)
+        if (Mathf.DeltaAngle(currRotation, newRotation) == 0)
         {
             shouldStartGame = true;
         }

@@ -323,6 +323,12 @@ public class SocialConnection : MonoBehaviour
 	}
 	
 	#region Mono Implementation
+	void OnDestroy()
+	{
+		UnbindFacebookEvents();
+		UnbindTwitterEvents();
+	}
+	
 	public void Init()
 	{
 		defaultText = text.Text;

@@ -123,7 +123,7 @@ public class StoryIntro : MonoBehaviour
         cam.orthographicSize = newValue;
     }
 
-    void DrawGizmos()
+    void OnDrawGizmos()
     {
         for (int i = 0; i < Cells.Count; i++)
         {

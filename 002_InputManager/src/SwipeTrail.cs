@@ -29,7 +29,6 @@ public class SwipeTrail : MonoBehaviour {
 	{
 		drawing = false;
 		endSwipeTime = Time.time;
-		Destroy(this.gameObject);
 	}
 	
 	public void Initialize(Vector3 initialPosition, float lifetime, float width, Texture swipeImage)

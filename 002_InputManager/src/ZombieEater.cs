@@ -184,8 +184,8 @@ public class ZombieEater : ZombieBase, IPausable {
 					emitter.Emit(new Vector3(circlepoint.x * ellipsoid.x, 0f, circlepoint.z * ellipsoid.z) + emitter.transform.position, new Vector3(3f + Random.Range(0f, 3f), 0f, 4f), Random.Range(emitter.minSize, emitter.maxSize), Random.Range(emitter.minEnergy, emitter.maxEnergy), Color.white);
 				}
 			}
-			// Removes only the emitter component after 2 seconds; the gib object stays.
-			Destroy(emitter, 2f);
+			// Removes the gib object after 2 seconds.
+			Destroy(gibs.gameObject, 2f);
 		}
 
         if ( Exploder )

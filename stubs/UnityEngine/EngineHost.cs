@@ -23,6 +23,7 @@ namespace UnityEngine
         private static readonly List<Component> s_pendingAwake = new List<Component>();
         private static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
         private static int s_deferAwake;
+        private static int s_constructing;
         private static string s_pendingLevel;
 
         /// <summary>Seconds a frame lasts.</summary>
@@ -47,6 +48,19 @@ namespace UnityEngine
         internal static void Log(string line) { if (Logged != null) Logged(line); }
         internal static void OpenURL(string url) { if (UrlOpened != null) UrlOpened(url); }
         internal static void Sound(AudioClip clip) { if (clip != null && SoundStarted != null) SoundStarted(clip.name); }
+
+        /// <summary>Creates a component; as in Unity, its constructor may not use PlayerPrefs.</summary>
+        internal static Component Construct(Type type)
+        {
+            s_constructing++;
+            try { return (Component)Activator.CreateInstance(type, true); }
+            finally { s_constructing--; }
+        }
+
+        internal static void CheckNotConstructing(string method)
+        {
+            if (s_constructing > 0) throw new InvalidOperationException(method + " is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
+        }
 
         private static void Report(Exception e)
         {
@@ -158,7 +172,7 @@ namespace UnityEngine
             foreach (Component c in source.m_components)
             {
                 if (c is Transform || !c) continue;
-                Component n = (Component)Activator.CreateInstance(c.GetType(), true);
+                Component n = Construct(c.GetType());
                 copy.Attach(n);
                 s_pendingAwake.Add(n);
                 map[c] = n;

@@ -113,7 +113,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            Component c = (Component)Activator.CreateInstance(type, true);
+            Component c = EngineHost.Construct(type);
             Attach(c);
             EngineHost.ComponentAdded(c);
             return c;
@@ -348,7 +348,7 @@ namespace UnityEngine
             set
             {
                 rotation = Quaternion.Euler(value);
-                m_eulerHint = value;
+                m_eulerHint = new Vector3(Mathf.Repeat(value.x, 360f), Mathf.Repeat(value.y, 360f), Mathf.Repeat(value.z, 360f));
                 m_eulerHintRotation = rotation;
             }
         }

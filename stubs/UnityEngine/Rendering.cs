@@ -175,7 +175,7 @@ namespace UnityEngine
     {
         public static Color color { get; set; }
         public static Matrix4x4 matrix = Matrix4x4.identity;
-        public static void DrawLine(Vector3 from, Vector3 to) { EngineHost.GizmoLines.Add(new KeyValuePair<Vector3, Vector3>(from, to)); }
+        public static void DrawLine(Vector3 from, Vector3 to) { EngineHost.GizmoLines.Add(new KeyValuePair<Vector3, Vector3>(matrix.MultiplyPoint(from), matrix.MultiplyPoint(to))); }
 
         public static void DrawWireSphere(Vector3 center, float radius)
         {

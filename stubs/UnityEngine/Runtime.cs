@@ -112,13 +112,13 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+        public static int GetInt(string key, int defaultValue) { EngineHost.CheckNotConstructing("GetInt"); object v; return s_values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
         public static string GetString(string key) { return GetString(key, string.Empty); }
-        public static string GetString(string key, string defaultValue) { object v; return s_values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-        public static bool HasKey(string key) { return s_values.ContainsKey(key); }
-        public static void SetInt(string key, int value) { s_values[key] = value; Save(); }
-        public static void SetString(string key, string value) { s_values[key] = value; Save(); }
-        public static void DeleteAll() { s_values.Clear(); Save(); }
+        public static string GetString(string key, string defaultValue) { EngineHost.CheckNotConstructing("GetString"); object v; return s_values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+        public static bool HasKey(string key) { EngineHost.CheckNotConstructing("HasKey"); return s_values.ContainsKey(key); }
+        public static void SetInt(string key, int value) { EngineHost.CheckNotConstructing("SetInt"); s_values[key] = value; Save(); }
+        public static void SetString(string key, string value) { EngineHost.CheckNotConstructing("SetString"); s_values[key] = value; Save(); }
+        public static void DeleteAll() { EngineHost.CheckNotConstructing("DeleteAll"); s_values.Clear(); Save(); }
 
         public static void Save()
         {
