@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class LoadingManager : MonoBehaviour 
+public class LoadingManager
 {
     #region Constants
 

@@ -302,6 +302,7 @@ public class MeleeWeapon : MonoBehaviour, IPausable
         Material material = new Material(Shader.Find("RenviTia/2D Colored"));
         material.color = Color.white;
         material.mainTexture = m_properties.WeaponImage;
+        Destroy(m_weaponMesh.material);
         m_weaponMesh.material = material;
 		m_weaponMesh.transform.localScale = new Vector3(m_properties.GraphicSize, m_properties.GraphicSize, m_properties.GraphicSize);
 		m_weaponMesh.transform.eulerAngles = new Vector3(270.0f, m_properties.GraphicRotation, 0.0f);

@@ -30,6 +30,11 @@ public class SwipeTrail : MonoBehaviour {
 		drawing = false;
 		endSwipeTime = Time.time;
 	}
+
+	private void OnDestroy()
+	{
+		Destroy(m_renderer.material);
+	}
 	
 	public void Initialize(Vector3 initialPosition, float lifetime, float width, Texture swipeImage)
 	{

@@ -61,6 +61,8 @@ public class WeaponListItem : MonoBehaviour {
         else if (_weapon.ID == GameManager.CurrentHandgunID || _weapon.ID == GameManager.CurrentSpecialWeaponID || _weapon.ID == GameManager.CurrentMeleeWeaponID)
         {
             _equiped = true;
+            _locked = false;
+            _owned = true;
             _itemContainer.material.mainTexture = _equippedTexture;
         }
         else if (_weapon.UnlockLevel <= PlayerPrefs.GetInt("LEVEL", 1))

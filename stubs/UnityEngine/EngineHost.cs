@@ -234,7 +234,8 @@ namespace UnityEngine
                 s_objects.Remove(go);
                 return;
             }
-            Component comp = (Component)obj;
+            Component comp = obj as Component;
+            if (comp == null) { obj.m_destroyed = true; return; }
             if (comp is Transform) { DestroyNow(comp.gameObject, callHooks); return; }
             DestroyComponent(comp, callHooks);
             comp.gameObject.m_components.Remove(comp);
