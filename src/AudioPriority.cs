@@ -7,10 +7,3 @@ public enum AudioPriority
 	Medium,
 	Low
 }
-
-public enum MusicTrack
-{
-	GAME_MUSIC,
-	GAME_OVER_MUSIC,
-	GAME_COMPLETE_MUSIC
-};

@@ -10,14 +10,4 @@ namespace InputManager
         DEFAULT,
         DYNAMIC
     }
-
-    /// <summary>
-    /// Zoom direction reading.
-    /// </summary>
-    public enum ZoomDirection
-    {
-        In,
-        Out,
-        None
-    }
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum Actor
+{
+	Red,
+	ScientistBlack,
+	ScientistWhite,
+	Moz
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum AttackMode
+{
+	Disabled,
+	Shooting,
+	Melee
+}

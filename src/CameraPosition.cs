@@ -1,0 +1,10 @@
+using UnityEngine;
+
+internal enum CameraPosition
+{
+	START,
+	MELEE,
+	RIFLE,
+	HANDGUN,
+	IDLE
+}

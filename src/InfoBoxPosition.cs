@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum InfoBoxPosition
+{
+	Center,
+	BottomCenter
+}

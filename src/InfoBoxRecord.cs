@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct InfoBoxRecord
+{
+	public InfoBoxPosition Position;
+	public string Message;
+}
