@@ -150,57 +150,57 @@ public class Achievement : MonoBehaviour
 
     public void ProcessUnCommitedAchievements()
     {
-        if (PlayerPrefs.GetInt("SOCIAL", 0) == 2)
+        if (PlayerPrefs.GetInt(SOCIAL, 0) == (int)AchievementState.NOTCOMITTED)
         {
             SocialAchievement();
         }
 
-        if (PlayerPrefs.GetInt("DIVERSIFIED", 0) == 2)
+        if (PlayerPrefs.GetInt(DIVERSIFIED, 0) == (int)AchievementState.NOTCOMITTED)
         {
             DiversifiedAchievement();
         }
 
-        if (PlayerPrefs.GetInt("HARDENED", 0) == 2)
+        if (PlayerPrefs.GetInt(HARDENED, 0) == (int)AchievementState.NOTCOMITTED)
         {
             Hardened();
         }
 
-        if (PlayerPrefs.GetInt("POPULATION_CONTROL", 0) == 2)
+        if (PlayerPrefs.GetInt(POPULATION_CONTROL, 0) == (int)AchievementState.NOTCOMITTED)
         {
             PopulationControl();
         }
 
-        if (PlayerPrefs.GetInt("BLING_BLING", 0) == 2)
+        if (PlayerPrefs.GetInt(BLING_BLING, 0) == (int)AchievementState.NOTCOMITTED)
         {
             BlingBling();
         }
 
-        if (PlayerPrefs.GetInt("HOARDER", 0) == 2)
+        if (PlayerPrefs.GetInt(HOARDER, 0) == (int)AchievementState.NOTCOMITTED)
         {
             Hoarder();
         }
 
-        if (PlayerPrefs.GetInt("STUMBLERS", 0) == 2)
+        if (PlayerPrefs.GetInt(STUMBLERS, 0) == (int)AchievementState.NOTCOMITTED)
         {
             Stumblers();
         }
 
-        if (PlayerPrefs.GetInt("RUNNERS", 0) == 2)
+        if (PlayerPrefs.GetInt(RUNNERS, 0) == (int)AchievementState.NOTCOMITTED)
         {
             Runners();
         }
 
-        if (PlayerPrefs.GetInt("KABLEWY", 0) == 2)
+        if (PlayerPrefs.GetInt(KABLEWY, 0) == (int)AchievementState.NOTCOMITTED)
         {
             Kablewy();
         }
 
-        if (PlayerPrefs.GetInt("MEAN_AND_GREEN", 0) == 2)
+        if (PlayerPrefs.GetInt(MEAN_AND_GREEN, 0) == (int)AchievementState.NOTCOMITTED)
         {
             MeanAndGreen();
         }
 
-        if (PlayerPrefs.GetInt("COMPLETION", 0) == 2)
+        if (PlayerPrefs.GetInt(COMPLETION, 0) == (int)AchievementState.NOTCOMITTED)
         {
             Completion();
         }

@@ -192,7 +192,7 @@ public class SaveState : MonoBehaviour
         Level = 1;
         EquippedHandgunID = GameManager.DefaultHandgunID;
         EquippedMeleeWeaponID = GameManager.DefaultMeleeWeaponID;
-        EquippedSpecialWeaponID = 2001;
+        EquippedSpecialWeaponID = GameManager.TUTORIAL_WEAPON_ID;
         WeaponPurchasedLevel = 0;
         SocialNagLoadTarget = 0;
     }

@@ -28,7 +28,7 @@ public class ScrollListManager : MonoBehaviour {
             AchievementDetails achievement = entry.Value;
             label.Text = new Color(0.9766f, 0.6563f, 0.0977f) + achievement.key + "\n" + new Color(0.8f, 0.8f, 0.8f) + achievement.description;
 
-            if(achievement.achievedStatus == 0)
+            if(achievement.achievedStatus == (int)AchievementState.NOTCOMPLETE)
             {
                 buttonRenderer.Disabled = true;
             }

@@ -162,7 +162,7 @@ public class SpecialWeapon : MonoBehaviour, IPausable
 	{
 		if (id < 0)
         {
-            id = 2001;
+            id = GameManager.TUTORIAL_WEAPON_ID;
         }
 		
 		if (GameData.SpecialWeapons.ContainsKey(id))
