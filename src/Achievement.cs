@@ -71,8 +71,7 @@ public class Achievement : MonoBehaviour
 
     public string GetAchievementTitle(string id)
     {
-        Dictionary<string, AchievementDetails> _achievements = this.GetAchievements();
-        AchievementDetails details = new AchievementDetails();
+        AchievementDetails details;
 
         _achievements.TryGetValue(id, out details);
 
@@ -81,8 +80,7 @@ public class Achievement : MonoBehaviour
     }
     public string GetAchievementDescription(string id)
     {
-        Dictionary<string, AchievementDetails> _achievements = this.GetAchievements();
-        AchievementDetails details = new AchievementDetails();
+        AchievementDetails details;
 
         _achievements.TryGetValue(id, out details);
 

@@ -37,8 +37,8 @@ public class DialogBox : MonoBehaviour
             DisplayString = info.Dialog.ToUpper();
 
             iTween.ValueTo(gameObject, iTween.Hash("from", 1,
-                                                   "to", info.Dialog.ToCharArray().Length,
-                                                   "time", info.Dialog.ToCharArray().Length * CHARDELAY,
+                                                   "to", info.Dialog.Length,
+                                                   "time", info.Dialog.Length * CHARDELAY,
                                                    "onupdate", "TypeOutText",
                                                    "easetype", "linear"));
 

@@ -320,9 +320,9 @@ public class GameManager {
         
         // Money, earnings and owned items are read before the wipe so they can be restored below
         // when the game is complete.
-        Money = SaveState.Money = SaveState.Money;
-        MoneyEarned = SaveState.MoneyEarned = SaveState.MoneyEarned;
-        Owned = SaveState.Owned = SaveState.Owned;
+        Money = SaveState.Money;
+        MoneyEarned = SaveState.MoneyEarned;
+        Owned = SaveState.Owned;
         
         
         if (gameComplete) {

@@ -12,7 +12,7 @@ public class HealthBar : MonoBehaviour {
 	void Start()
 	{
 		currentHealth = m_health;
-		m_initialColor = (Color)maskBar.GetComponent<MeshRenderer>().material.color;
+		m_initialColor = maskBar.GetComponent<MeshRenderer>().material.color;
 	}
 	
 	private void UpdateHealthBar(){

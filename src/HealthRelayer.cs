@@ -63,7 +63,7 @@ public class HealthRelayer : MonoBehaviour {
 	}
 
 	void GetParentHealth ( Transform t ) {
-		m_health = t.GetComponent<Health>() as Health;
+		m_health = t.GetComponent<Health>();
 		if ( !m_health ) {
 			if ( t.parent ) {
 				GetParentHealth ( t.parent );
@@ -74,7 +74,7 @@ public class HealthRelayer : MonoBehaviour {
 	}
 
 	void GetParentZombie( Transform t ) {
-		m_parentZombie = m_health.GetComponent<ZombieBase>() as ZombieBase;
+		m_parentZombie = m_health.GetComponent<ZombieBase>();
 		if ( !m_parentZombie )
 		{
 			Debug.LogError ("I couldn't find it! Q_Q");

@@ -115,7 +115,7 @@ public class ItemsOwnedList
 			if (!string.IsNullOrEmpty(ia))
 			{
 				string[] details = ia.Split(new char[] { '|' });
-				Add(Int32.Parse(details[0].ToString()), Int32.Parse(details[1].ToString()), Int32.Parse(details[2].ToString()));	
+				Add(Int32.Parse(details[0]), Int32.Parse(details[1]), Int32.Parse(details[2]));	
 				success = true;
 			}
 		}

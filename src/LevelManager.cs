@@ -63,7 +63,7 @@ public class LevelManager : MonoBehaviour
 
         if(m_isTutorial && MainPlayer.Instance.EquippedSpecialWeapon.Properties.ID == GameManager.DefaultSpecialWeaponID)
         {
-            MainPlayer.Instance.EquippedSpecialWeapon.BulletsRemaining = MainPlayer.Instance.EquippedSpecialWeapon.Properties.MagazineCapacity * 1;
+            MainPlayer.Instance.EquippedSpecialWeapon.BulletsRemaining = MainPlayer.Instance.EquippedSpecialWeapon.Properties.MagazineCapacity;
         }
 
         StartCoroutine(BeginLevelAsync());

@@ -149,7 +149,7 @@ public class PlayerStatistics {
 	{
 		get
 		{	
-			return PlayerPrefs.GetInt("MELEE_PURCHASED", 0) == 1 ? true:false;
+			return PlayerPrefs.GetInt("MELEE_PURCHASED", 0) == 1;
 		}
 	}
 
@@ -157,7 +157,7 @@ public class PlayerStatistics {
 	{
 		get
 		{	
-			return PlayerPrefs.GetInt("HANDGUN_PURCHASED", 0) == 1 ? true:false;
+			return PlayerPrefs.GetInt("HANDGUN_PURCHASED", 0) == 1;
 		}
 	}
 
@@ -165,7 +165,7 @@ public class PlayerStatistics {
 	{
 		get
 		{	
-			return PlayerPrefs.GetInt("SPECIAL_PURCHASED", 0) == 1 ? true:false;
+			return PlayerPrefs.GetInt("SPECIAL_PURCHASED", 0) == 1;
 		}
 	}
 

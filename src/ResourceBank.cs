@@ -43,7 +43,7 @@ public class ResourceBank : MonoBehaviour {
 	public ParticleSystem psCoins;
 	
 	private void Start () {
-		instance = this;;
+		instance = this;
 		
 		m_entrancePoofs = new ParticleSystem[EntrancePoofCount];
 		for (int i = 0; i < m_entrancePoofs.Length; i++) {

@@ -420,8 +420,7 @@ public class SocialConnection : MonoBehaviour
 		bool containsTag = true;
 		
 		if (obj.GetType () == typeof(System.Collections.Hashtable)) {
-			System.Collections.Hashtable response = null;
-			response = (System.Collections.Hashtable)obj;
+			System.Collections.Hashtable response = (System.Collections.Hashtable)obj;
 			wasSuccessful = (! response.ContainsKey ("error"));
 			if (response.ContainsKey ("request")) {
 				containsTag = response ["request"].ToString ().Contains ("%23zomnomnom");

@@ -98,7 +98,7 @@ public class SpawnArea : MonoBehaviour, IPausable
             
 			m_zombies.Enqueue(zombie);
 
-            HealthRelayer healthRelayer = (HealthRelayer)zombie.transform.FindChild("Collider").GetComponent<HealthRelayer>();
+            HealthRelayer healthRelayer = zombie.transform.FindChild("Collider").GetComponent<HealthRelayer>();
             healthRelayer.name = "Collider" + healthRelayer.GetInstanceID();
             Zombies.Add(healthRelayer.name, healthRelayer);
         }

@@ -236,7 +236,7 @@ public class SpecialWeapon : MonoBehaviour, IPausable
 	
 	public int MagazinesRemaining
 	{
-		get { return Mathf.CeilToInt((float)m_bulletsRemaining / (float)m_properties.MagazineCapacity); }
+		get { return Mathf.CeilToInt((float)m_bulletsRemaining / m_properties.MagazineCapacity); }
 	}
 	
 	public SpecialWeaponEntity Properties

@@ -26,6 +26,6 @@ public class WalletManager : MonoBehaviour
 	
 	private string FormatMoney(int amount)
 	{
-		return "$" + amount.ToString() + string.Empty;
+		return "$" + amount.ToString();
 	}
 }

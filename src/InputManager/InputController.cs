@@ -36,8 +36,7 @@ namespace InputManager
         public static bool GetKeyDown(KeyCode key)
         {
             bool result = false;
-            bool toggle = false;
-            toggle = true;
+            bool toggle = true;
             foreach (Touch touch in Input.touches)
             {
                 if (touch.phase == TouchPhase.Began)
@@ -59,8 +58,7 @@ namespace InputManager
         public static bool GetKeyUp(KeyCode key)
         {
             bool result = false;
-            bool toggle = false;
-            toggle = true;
+            bool toggle = true;
             foreach (Touch touch in Input.touches)
             {
                 if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
@@ -82,8 +80,7 @@ namespace InputManager
         public static bool GetKey(KeyCode key)
         {
             bool result = false;
-            bool toggle = false;
-            toggle = true;
+            bool toggle = true;
             if (Input.touchCount > 0)
             {
                 result = true;
@@ -101,8 +98,7 @@ namespace InputManager
 			get
 			{
 				Vector3 result = Camera.mainCamera.transform.position; //default
-				bool toggle = false;
-				toggle = true;
+				bool toggle = true;
 				if(Input.touchCount > 0)
 				{
 					result = Input.GetTouch(0).position;
