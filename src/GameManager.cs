@@ -309,42 +309,42 @@ public class GameManager {
     
     public static void ResetGame (bool gameComplete)
     {
-        // Int values go into temp and string values into temp2. Both must be captured before
-        // DeleteAll and written back afterwards.
-        var temp = new Dictionary<string, int>();
-        var temp2 = new Dictionary<string, string>();
+        // Int values go into intPrefs and string values into stringPrefs. Both must be captured
+        // before DeleteAll and written back afterwards.
+        var intPrefs = new Dictionary<string, int>();
+        var stringPrefs = new Dictionary<string, string>();
         
-        int Money;
-        int MoneyEarned;
-        string Owned;
+        int money;
+        int moneyEarned;
+        string owned;
         
         // Money, earnings and owned items are read before the wipe so they can be restored below
         // when the game is complete.
-        Money = SaveState.Money;
-        MoneyEarned = SaveState.MoneyEarned;
-        Owned = SaveState.Owned;
+        money = SaveState.Money;
+        moneyEarned = SaveState.MoneyEarned;
+        owned = SaveState.Owned;
         
         
         if (gameComplete) {
-            temp.Add (PREF_MONEY, PlayerPrefs.GetInt (PREF_MONEY, 0));
-            temp.Add (PREF_MONEY_EARNED, PlayerPrefs.GetInt (PREF_MONEY_EARNED, 0));
-            temp.Add (PREF_LEVEL, 1);
+            intPrefs.Add (PREF_MONEY, PlayerPrefs.GetInt (PREF_MONEY, 0));
+            intPrefs.Add (PREF_MONEY_EARNED, PlayerPrefs.GetInt (PREF_MONEY_EARNED, 0));
+            intPrefs.Add (PREF_LEVEL, 1);
             
-            temp2.Add (PREF_OWNED, PlayerPrefs.GetString (PREF_OWNED, string.Empty));
+            stringPrefs.Add (PREF_OWNED, PlayerPrefs.GetString (PREF_OWNED, string.Empty));
         }
-        temp = Achievement.Instance.GetPersistedAchievements ();
+        intPrefs = Achievement.Instance.GetPersistedAchievements ();
         // The count of unviewed achievements and the game-completed flag also survive the reset.
-        temp.Add (PREF_ACHIEVEMENT_COUNT, Achievement.Instance.AchievementsNotViewed);
-        temp.Add (PREF_GAME_COMPLETED, PlayerPrefs.GetInt (PREF_GAME_COMPLETED, 0));
+        intPrefs.Add (PREF_ACHIEVEMENT_COUNT, Achievement.Instance.AchievementsNotViewed);
+        intPrefs.Add (PREF_GAME_COMPLETED, PlayerPrefs.GetInt (PREF_GAME_COMPLETED, 0));
         
         // Removes every saved key, so anything not collected above is lost.
         PlayerPrefs.DeleteAll ();
         
-        foreach (KeyValuePair<string, int> entry in temp) {
+        foreach (KeyValuePair<string, int> entry in intPrefs) {
             PlayerPrefs.SetInt (entry.Key, entry.Value);
         }
         
-        foreach (KeyValuePair<string, string> entry in temp2) {
+        foreach (KeyValuePair<string, string> entry in stringPrefs) {
             PlayerPrefs.SetString (entry.Key, entry.Value);
         }
         
@@ -356,9 +356,9 @@ public class GameManager {
         
         if (gameComplete) {
             SaveState.Level = 1;
-            SaveState.Money = Money;
-            SaveState.MoneyEarned = MoneyEarned;
-            SaveState.Owned = Owned;
+            SaveState.Money = money;
+            SaveState.MoneyEarned = moneyEarned;
+            SaveState.Owned = owned;
             SaveState.EquippedSpecialWeaponID = TUTORIAL_WEAPON_ID;
         }
         

@@ -58,7 +58,7 @@ public class Handgun : MonoBehaviour, IPausable
 	#region Static Member Variables
 	public static string  PP_DISPLAYEDHANDGUNTUTORIAL = "DisplayedHandgunTutorial";
 
-	public static int HANDGUNISPLAYEDKEY = 10;
+	public static int HANDGUNDISPLAYEDKEY = 10;
 
 	#region Data Members
 	private bool m_dismissInfoBox = false;
@@ -238,9 +238,9 @@ public class Handgun : MonoBehaviour, IPausable
 		{
 			AudioManager.ChGun.Play(GunEmptyFire, AudioPriority.High);
 
-			if( PlayerPrefs.GetInt(PP_DISPLAYEDHANDGUNTUTORIAL) != HANDGUNISPLAYEDKEY)
+			if( PlayerPrefs.GetInt(PP_DISPLAYEDHANDGUNTUTORIAL) != HANDGUNDISPLAYEDKEY)
 			{
-				PlayerPrefs.SetInt(PP_DISPLAYEDHANDGUNTUTORIAL, HANDGUNISPLAYEDKEY);
+				PlayerPrefs.SetInt(PP_DISPLAYEDHANDGUNTUTORIAL, HANDGUNDISPLAYEDKEY);
 				InfoBox.AllowDismissOnTap(1f);
 				InfoBox.AddMessage("HANDGUN BULLETS DEPLETED. WAIT 5 SECONDS FOR 5 MORE SHOTS.", InfoBoxPosition.BottomCenter);
 				

@@ -110,11 +110,11 @@ public class ItemsOwnedList
 	{
 		bool success = false; 
 		string[] itemsArray = items.Split(new char[] { ',' });
-		foreach (string ia in itemsArray)
+		foreach (string item in itemsArray)
 		{
-			if (!string.IsNullOrEmpty(ia))
+			if (!string.IsNullOrEmpty(item))
 			{
-				string[] details = ia.Split(new char[] { '|' });
+				string[] details = item.Split(new char[] { '|' });
 				Add(Int32.Parse(details[0]), Int32.Parse(details[1]), Int32.Parse(details[2]));	
 				success = true;
 			}

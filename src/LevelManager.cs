@@ -56,9 +56,9 @@ public class LevelManager : MonoBehaviour
         Wallet.ClearPending();
         GameManager.WaveID = 0;
         m_isTutorial = GameManager.LevelID == 0;
-        int displayLevelNumer = GameManager.LevelID + 1;
+        int displayLevelNumber = GameManager.LevelID + 1;
 
-        m_levelNumberLabel.Text = displayLevelNumer.ToString();
+        m_levelNumberLabel.Text = displayLevelNumber.ToString();
         m_levelNameLabel.Text = GameManager.Level.Name.ToUpper();
 
         if(m_isTutorial && MainPlayer.Instance.EquippedSpecialWeapon.Properties.ID == GameManager.DefaultSpecialWeaponID)

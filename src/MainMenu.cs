@@ -13,7 +13,7 @@ public class MainMenu : MonoBehaviour
     private Renderer _renderer;
     private Renderer _bgRenderer;
 
-    private float _py;
+    private float _previousTilt;
     private Vector2 _animationRate = new Vector2(-0.05f, 0f);
     private Vector2 _offset = Vector2.zero;
     private Vector2 _bgAnimationRate = new Vector2(-0.008f, 0f);
@@ -28,7 +28,7 @@ public class MainMenu : MonoBehaviour
         _renderer = foreground.renderer;
         _bgRenderer = background.renderer;
 
-        _py = Input.acceleration.x;
+        _previousTilt = Input.acceleration.x;
     }
 
     private void FixedUpdate()
@@ -57,7 +57,7 @@ public class MainMenu : MonoBehaviour
         if (_dir.sqrMagnitude > 1)
             _dir.Normalize();
 
-        if (_py < _dir.y)
+        if (_previousTilt < _dir.y)
         {
             if (moon.transform.position.y < 0.50f)
             {
@@ -65,7 +65,7 @@ public class MainMenu : MonoBehaviour
             }
         }
 
-        if (_py > _dir.y)
+        if (_previousTilt > _dir.y)
         {
             if (moon.transform.position.y > -0.40f)
             {
@@ -73,7 +73,7 @@ public class MainMenu : MonoBehaviour
             }
         }
 
-        _py = _dir.y;
+        _previousTilt = _dir.y;
     }
 
     private void PlayGame()

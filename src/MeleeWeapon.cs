@@ -19,8 +19,8 @@ public class MeleeWeapon : MonoBehaviour, IPausable
 	private MeleeWeapon.MeleeWeaponState m_state = MeleeWeapon.MeleeWeaponState.Sheathed;
 	private SwipeTrail m_trail = null;
 	
-	private bool m_tempValBool = false;
-	private int m_tempValInt = 0;
+	private bool m_swipedBefore = false;
+	private int m_swipedCount = 0;
 	
 	[SerializeField]
 	private MeshRenderer m_weaponMesh;
@@ -43,8 +43,8 @@ public class MeleeWeapon : MonoBehaviour, IPausable
 	private MeleeWeaponEntity m_properties = new MeleeWeaponEntity();
 	private Vector3 m_lastPosition = Vector3.zero;
 	private Vector3 m_trailPosition = Vector3.zero;
-	private Vector3 m_tempValFingerPos = Vector3.zero;
-	private RaycastHit[] m_tempRaycastHits = new RaycastHit[0];
+	private Vector3 m_fingerPosition = Vector3.zero;
+	private RaycastHit[] m_swipeHits = new RaycastHit[0];
 	
 	private void Awake()
 	{
@@ -111,53 +111,53 @@ public class MeleeWeapon : MonoBehaviour, IPausable
 		case MeleeWeaponState.Swiping:
 			if (m_fingerDown)
 			{
-				m_tempValFingerPos = GetMouseHit();
+				m_fingerPosition = GetMouseHit();
 				m_swipedObjectsPrev = m_swipedObjects;
 				m_swipedObjects = new string[5];
 								
-				if (m_lastPosition != Vector3.zero && m_tempValFingerPos != Vector3.zero)
+				if (m_lastPosition != Vector3.zero && m_fingerPosition != Vector3.zero)
 				{
-					m_staminaAmount -= m_properties.StaminaCost * Time.deltaTime * (m_tempValFingerPos - m_lastPosition).magnitude;
-					m_tempRaycastHits = Physics.RaycastAll(m_lastPosition, m_tempValFingerPos - m_lastPosition);
+					m_staminaAmount -= m_properties.StaminaCost * Time.deltaTime * (m_fingerPosition - m_lastPosition).magnitude;
+					m_swipeHits = Physics.RaycastAll(m_lastPosition, m_fingerPosition - m_lastPosition);
 				
-					float touchToLast = Vector3.Distance(m_tempValFingerPos, m_lastPosition);
-					m_tempValInt = 0;
+					float touchToLast = Vector3.Distance(m_fingerPosition, m_lastPosition);
+					m_swipedCount = 0;
 					bool newHit = false;
-					for (int i = 0; i < m_tempRaycastHits.Length && i < m_swipedObjectsPrev.Length; ++i)
+					for (int i = 0; i < m_swipeHits.Length && i < m_swipedObjectsPrev.Length; ++i)
 					{
-						if (m_tempRaycastHits[i].distance > touchToLast)
+						if (m_swipeHits[i].distance > touchToLast)
 						{
 							continue;
 						}
 						
 						// if it is a new object
-						m_tempValBool = false;
+						m_swipedBefore = false;
 						for (int j = 0; j < m_swipedObjectsPrev.Length; ++j)
 						{
-							if (m_swipedObjectsPrev[j] == m_tempRaycastHits[i].transform.name)
+							if (m_swipedObjectsPrev[j] == m_swipeHits[i].transform.name)
 							{
-								m_tempValBool = true;
+								m_swipedBefore = true;
 							}
 						}
 						
-						if (!m_tempValBool)
+						if (!m_swipedBefore)
 						{
 							newHit = true;
 							DamageStamina(5.0f);
-							if (SpawnArea.Instance.Zombies.ContainsKey(m_tempRaycastHits[i].transform.name))
+							if (SpawnArea.Instance.Zombies.ContainsKey(m_swipeHits[i].transform.name))
 							{
-								SpawnArea.Instance.Zombies[m_tempRaycastHits[i].transform.name].OnSwipeEnter(m_tempRaycastHits[i].point);
+								SpawnArea.Instance.Zombies[m_swipeHits[i].transform.name].OnSwipeEnter(m_swipeHits[i].point);
 							}
 										
 							if (Time.time - m_lastParticleSpawn > m_particleDelay)
 							{
-								ResourceBank.PlaceSwipeParticles(m_lastPosition, m_tempValFingerPos, m_tempRaycastHits[i].point, Time.deltaTime);
+								ResourceBank.PlaceSwipeParticles(m_lastPosition, m_fingerPosition, m_swipeHits[i].point, Time.deltaTime);
 								m_lastParticleSpawn = Time.time;
 							}
 						}
 									
-						m_swipedObjects[m_tempValInt] = m_tempRaycastHits[i].transform.name;
-						++m_tempValInt;
+						m_swipedObjects[m_swipedCount] = m_swipeHits[i].transform.name;
+						++m_swipedCount;
 					}
 								
 					if (newHit && m_properties.SwipeHitSound)
@@ -166,8 +166,8 @@ public class MeleeWeapon : MonoBehaviour, IPausable
 					}
 				}
 	
-				m_lastPosition = m_tempValFingerPos;
-				m_trailPosition = m_tempValFingerPos;
+				m_lastPosition = m_fingerPosition;
+				m_trailPosition = m_fingerPosition;
 			}
 			else
 			{

@@ -37,9 +37,9 @@ public class Notification {
     /// <summary>
     /// Drained one entry per MessagePump call, so notices appear in the order Show queued them.
     /// </summary>
-    static readonly Queue<MessageQueue> _notificationQueue = new Queue<MessageQueue>();
+    static readonly Queue<QueuedMessage> _notificationQueue = new Queue<QueuedMessage>();
 
-    class MessageQueue
+    class QueuedMessage
     {
         public Texture2D Icon
         { get; set; }
@@ -57,7 +57,7 @@ public class Notification {
 
     public static void Show(Texture2D icon, string msg, NotificationType type) 
     {
-        MessageQueue message = new MessageQueue();
+        QueuedMessage message = new QueuedMessage();
         message.Icon = icon;
         message.Message = msg;
         message.MsgType = type;
@@ -75,12 +75,12 @@ public class Notification {
         // An empty queue makes the call do nothing.
         if (_notificationQueue.Count > 0)
         {
-            MessageQueue message = _notificationQueue.Dequeue();
+            QueuedMessage message = _notificationQueue.Dequeue();
             Vector3 spawnPoint = new Vector3();
-            Vector3 playSound = new Vector3();
-            Vector3 pendingMessage = new Vector3();
+            Vector3 slideIn = new Vector3();
+            Vector3 slideOut = new Vector3();
             GameObject prefab = null;            
-            bool isParent = false;
+            bool playSound = false;
 
             switch (message.MsgType)
             {
@@ -88,19 +88,19 @@ public class Notification {
                     // Top centre, half a unit past the near plane; it moves down 1 unit, later up
                     // 3, ending 2 above the spawn.
                     spawnPoint = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height, Camera.main.nearClipPlane + 0.5f));
-                    playSound = new Vector3(0, -1f, 0);
-                    pendingMessage = new Vector3(0, 3f, 0);
+                    slideIn = new Vector3(0, -1f, 0);
+                    slideOut = new Vector3(0, 3f, 0);
                     prefab = _achievement;
-                    isParent = true;
+                    playSound = true;
                     break;
                 case NotificationType.StatusMessage:
                     // Left edge, 12 pixels below the top; it moves right 6, later left 12, ending
                     // 6 left of the spawn.
                     spawnPoint = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height - 12, Camera.main.nearClipPlane + 0.5f));
-                    playSound = new Vector3(6f, 0, 0);
-                    pendingMessage = new Vector3(-12f, 0, 0);
+                    slideIn = new Vector3(6f, 0, 0);
+                    slideOut = new Vector3(-12f, 0, 0);
                     prefab = _statusMessage;
-                    isParent = false;
+                    playSound = false;
                     break;
             }
 
@@ -110,7 +110,7 @@ public class Notification {
             spriteText.Text = message.Message;
             // Parenting keeps the box fixed relative to the moving camera.
             messageBox.transform.parent = Camera.main.transform;
-            if (isParent)
+            if (playSound)
             {
                 messageBox.audio.Play(10000);
             }
@@ -118,9 +118,9 @@ public class Notification {
             Object.Destroy(messageBox, 4f);
             // Slide in runs from 0 to 0.5 s, the fade from 1 to 3.5 s and the slide away from 2 to
             // 2.5 s, all before the 4-second Destroy.
-            iTween.MoveAdd(messageBox, iTween.Hash("amount", playSound, "time", 0.5f, "easetype", iTween.EaseType.easeInQuad));
+            iTween.MoveAdd(messageBox, iTween.Hash("amount", slideIn, "time", 0.5f, "easetype", iTween.EaseType.easeInQuad));
             iTween.FadeTo(messageBox, iTween.Hash("alpha", 0f, "time", 2.5f, "delay", 1f, "easetype", iTween.EaseType.easeInQuad));
-            iTween.MoveAdd(messageBox, iTween.Hash("amount", pendingMessage, "time", 0.5f, "delay", 2f, "easetype", iTween.EaseType.easeInQuad));
+            iTween.MoveAdd(messageBox, iTween.Hash("amount", slideOut, "time", 0.5f, "delay", 2f, "easetype", iTween.EaseType.easeInQuad));
         }
     }
 }

@@ -27,27 +27,27 @@ public class PlayerStatistics {
 	{
 		get
 		{
-			List<WeaponType> tempWeaponImages = new List<WeaponType>();
+			List<WeaponType> unlockedTypes = new List<WeaponType>();
 			
 			foreach (KeyValuePair<int, HandgunEntity> data in GameData.Handguns)
 			{
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(WeaponType.HANDGUN);
+					unlockedTypes.Add(WeaponType.HANDGUN);
 			}
 			
 			foreach (KeyValuePair<int, SpecialWeaponEntity> data in GameData.SpecialWeapons)
 			{
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(WeaponType.RIFLE);
+					unlockedTypes.Add(WeaponType.RIFLE);
 			}
 			
 			foreach (KeyValuePair<int, MeleeWeaponEntity> data in GameData.MeleeWeapons)
 			{
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(WeaponType.MELEE);
+					unlockedTypes.Add(WeaponType.MELEE);
 			}
 			
-			return tempWeaponImages;
+			return unlockedTypes;
 		}
 	}
 	
@@ -55,7 +55,7 @@ public class PlayerStatistics {
 	{
 		get
 		{
-			List<Texture> tempWeaponImages = new List<Texture>();
+			List<Texture> unlockedImages = new List<Texture>();
 			
 			IWeapon w;
 			
@@ -63,24 +63,24 @@ public class PlayerStatistics {
 			{
 				w = data.Value;
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(w.WeaponImage);
+					unlockedImages.Add(w.WeaponImage);
 			}
 			
 			foreach (KeyValuePair<int, SpecialWeaponEntity> data in GameData.SpecialWeapons)
 			{
 				w = data.Value;
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(w.WeaponImage);
+					unlockedImages.Add(w.WeaponImage);
 			}
 			
 			foreach (KeyValuePair<int, MeleeWeaponEntity> data in GameData.MeleeWeapons)
 			{
 				w = data.Value;
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(w.WeaponImage);
+					unlockedImages.Add(w.WeaponImage);
 			}
 			
-			return tempWeaponImages;
+			return unlockedImages;
 		}
 	}
 	
@@ -88,7 +88,7 @@ public class PlayerStatistics {
 	{
 		get
 		{
-			List<int> tempWeaponImages = new List<int>();
+			List<int> unlockedIDs = new List<int>();
 			
 			IWeapon w;
 			
@@ -96,24 +96,24 @@ public class PlayerStatistics {
 			{
 				w = data.Value;
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(w.ID);
+					unlockedIDs.Add(w.ID);
 			}
 			
 			foreach (KeyValuePair<int, SpecialWeaponEntity> data in GameData.SpecialWeapons)
 			{
 				w = data.Value;
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(w.ID);
+					unlockedIDs.Add(w.ID);
 			}
 			
 			foreach (KeyValuePair<int, MeleeWeaponEntity> data in GameData.MeleeWeapons)
 			{
 				w = data.Value;
 				if (GameManager.MaxLevelID == data.Value.UnlockLevel)
-					tempWeaponImages.Add(w.ID);
+					unlockedIDs.Add(w.ID);
 			}
 			
-			return tempWeaponImages;
+			return unlockedIDs;
 		}
 	}
 	

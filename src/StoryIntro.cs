@@ -76,11 +76,11 @@ public class StoryIntro : MonoBehaviour
 
             if (Cells[index].DialogueItems.Count > 0)
             {
-                for (int index1 = 0; index1 < Cells[index].DialogueItems.Count; index1++)
+                for (int dialogIndex = 0; dialogIndex < Cells[index].DialogueItems.Count; dialogIndex++)
                 {
-                    dialogDisplay.UpdateDialog(Cells[index].DialogueItems[index1]);
+                    dialogDisplay.UpdateDialog(Cells[index].DialogueItems[dialogIndex]);
 
-                    yield return new WaitForSeconds(Cells[index].DialogueItems[index1].DisplayTime);
+                    yield return new WaitForSeconds(Cells[index].DialogueItems[dialogIndex].DisplayTime);
                 }
             }
 

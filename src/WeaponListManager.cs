@@ -145,8 +145,8 @@ public class WeaponListManager : MonoBehaviour
 		IUIListObject item = _handGunList.GetItem(index);
 		GameObject obj = item.gameObject;
 		WeaponListItem wli = obj.GetComponentInChildren<WeaponListItem>();
-		WeaponDetailHandler hud = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
-		hud.SetupDetails(wli, wli.Weapon, wli.Type);
+		WeaponDetailHandler detail = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
+		detail.SetupDetails(wli, wli.Weapon, wli.Type);
 		wli.SetSelected(index);
 		_meleeList.gameObject.SetActiveRecursively(false);
 		_rifleList.gameObject.SetActiveRecursively(false);
@@ -161,8 +161,8 @@ public class WeaponListManager : MonoBehaviour
 		IUIListObject item = _rifleList.GetItem(index);
 		GameObject obj = item.gameObject;
 		WeaponListItem wli = obj.GetComponentInChildren<WeaponListItem>();
-		WeaponDetailHandler hud = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
-		hud.SetupDetails(wli, wli.Weapon, wli.Type);
+		WeaponDetailHandler detail = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
+		detail.SetupDetails(wli, wli.Weapon, wli.Type);
 		wli.SetSelected(index);
 		_meleeList.gameObject.SetActiveRecursively(false);
 		_handGunList.gameObject.SetActiveRecursively(false);
@@ -177,8 +177,8 @@ public class WeaponListManager : MonoBehaviour
 		IUIListObject item = _meleeList.GetItem(index);
 		GameObject obj = item.gameObject;
 		WeaponListItem wli = obj.GetComponentInChildren<WeaponListItem>();
-		WeaponDetailHandler hud = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
-		hud.SetupDetails(wli, wli.Weapon, wli.Type);
+		WeaponDetailHandler detail = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
+		detail.SetupDetails(wli, wli.Weapon, wli.Type);
 		wli.SetSelected(index);
 		_rifleList.gameObject.SetActiveRecursively(false);
 		_handGunList.gameObject.SetActiveRecursively(false);
@@ -191,8 +191,8 @@ public class WeaponListManager : MonoBehaviour
 		IUIListObject item = _handGunList.GetItem(index);
 		GameObject obj = item.gameObject;
 		WeaponListItem wli = obj.GetComponentInChildren<WeaponListItem>();
-		WeaponDetailHandler hud = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
-		hud.SetupDetails(wli, wli.Weapon, wli.Type);
+		WeaponDetailHandler detail = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
+		detail.SetupDetails(wli, wli.Weapon, wli.Type);
 		wli.SetSelected(index);
 	}
 
@@ -203,8 +203,8 @@ public class WeaponListManager : MonoBehaviour
 		IUIListObject item = _rifleList.GetItem(index);
 		GameObject obj = item.gameObject;
 		WeaponListItem wli = obj.GetComponentInChildren<WeaponListItem>();
-		WeaponDetailHandler hud = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
-		hud.SetupDetails(wli, wli.Weapon, wli.Type);
+		WeaponDetailHandler detail = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
+		detail.SetupDetails(wli, wli.Weapon, wli.Type);
 		wli.SetSelected(index);
 	}
 
@@ -215,8 +215,8 @@ public class WeaponListManager : MonoBehaviour
 		IUIListObject item = _meleeList.GetItem(index);
 		GameObject obj = item.gameObject;
 		WeaponListItem wli = obj.GetComponentInChildren<WeaponListItem>();
-		WeaponDetailHandler hud = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
-		hud.SetupDetails(wli, wli.Weapon, wli.Type);
+		WeaponDetailHandler detail = wli.transform.parent.parent.parent.parent.GetComponentInChildren<WeaponDetailHandler>();
+		detail.SetupDetails(wli, wli.Weapon, wli.Type);
 		wli.SetSelected(index);
 	}
 	#endregion
