@@ -1,4 +1,4 @@
-// Jobs 37 to 39: achievements, notifications and the marquee.
+// Achievements, notifications and the marquee.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,7 +8,7 @@ namespace Tests
     public class AchievementTests : GameTest
     {
         [Fact]
-        public void Job37_Achievements()
+        public void Achievements()
         {
             PlayerPrefs.SetInt("WEAPON_PURCHASED_LVL", 3);
             StartBattle(1);
@@ -64,7 +64,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job38_Notifications()
+        public void Notifications()
         {
             StartBattle(1);
             Wait(0.1f);
@@ -88,7 +88,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job39_Marquee()
+        public void Marquee()
         {
             Load("MainScene");
             Wait(0.1f);

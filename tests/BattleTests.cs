@@ -1,4 +1,4 @@
-// Jobs 20 to 36: the battle.
+// The battle.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,7 +21,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job20_LevelStart()
+        public void LevelStart()
         {
             StartBattle(1);
             Wait(0.1f);
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job21_Spawning()
+        public void Spawning()
         {
             StartBattle(1, new[] { 0, 3, 0, 0, 0, 0 });
             Wait(4.1f);
@@ -72,7 +72,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job22_Handgun()
+        public void Handgun()
         {
             StartBattle(1, OneBasic);
             Wait(0.1f);
@@ -105,7 +105,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job23_SpecialWeapon()
+        public void SpecialWeapon()
         {
             OwnChunker(45);
             StartBattle(1, OneBasic);
@@ -146,7 +146,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job24_Melee()
+        public void Melee()
         {
             StartBattle(1, OneBasic);
             ZombieBase zombie = FirstZombie();
@@ -176,7 +176,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job25_WeaponButtons()
+        public void WeaponButtons()
         {
             OwnChunker(30);
             StartBattle(1, OneBasic);
@@ -196,7 +196,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job26_EatersBiteAndExplodersBlowUp()
+        public void EatersBiteAndExplodersBlowUp()
         {
             StartBattle(1, new[] { 0, 1, 0, 0, 1, 0 });
             Health player = MainPlayer.Instance.Health;
@@ -217,7 +217,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job27_ThrowersThrowBirds()
+        public void ThrowersThrowBirds()
         {
             StartBattle(1, new[] { 0, 0, 0, 0, 0, 1 });
             ZombieBase thrower = FirstZombie();
@@ -233,7 +233,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job28_ZombieDeath()
+        public void ZombieDeath()
         {
             StartBattle(1, new[] { 0, 2, 0, 0, 0, 0 });
             ZombieBase zombie = FirstZombie();
@@ -250,7 +250,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job29_Coins()
+        public void Coins()
         {
             StartBattle(1, new[] { 0, 3, 0, 0, 0, 0 });
             Shoot(FirstZombie());
@@ -272,7 +272,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job30_DamageFeedback()
+        public void DamageFeedback()
         {
             StartBattle(1, new[] { 0, 0, 0, 1, 0, 0 });
             ZombieBase sponge = FirstZombie();
@@ -306,7 +306,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job31_TutorialLevel()
+        public void TutorialLevel()
         {
             StartBattle(0, new[] { 1, 0, 0, 0, 0, 0 }, new[] { 1, 0, 0, 0, 0, 0 });
             Wait(0.1f);
@@ -326,7 +326,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job32_PauseMenu()
+        public void PauseMenu()
         {
             StartBattle(1, OneBasic);
             ZombieBase zombie = FirstZombie();
@@ -369,7 +369,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job33_LevelEnd()
+        public void LevelEnd()
         {
             OwnChunker(30);
             StartBattle(1, OneBasic, OneBasic);
@@ -415,7 +415,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job34_PlayerDeath()
+        public void PlayerDeath()
         {
             StartBattle(1, new[] { 0, 2, 0, 0, 0, 0 });
             MainPlayer.Instance.Health.Hurt(95, Vector3.zero, HealthRelayer.BodyArea.None, Health.DamageInflictor.other);
@@ -439,7 +439,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job35_Sound()
+        public void Sound()
         {
             StartBattle(1, OneBasic);
             Wait(0.1f);
@@ -461,7 +461,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job36_Cheats()
+        public void CheatsBigHeadsAndPitch()
         {
             Cheats.BigHeadMode = true;
             Cheats.BeefyMode = true;

@@ -1,4 +1,4 @@
-// Jobs 40 to 44: the public calls of the game's data and helper classes.
+// The public calls of the game's data and helper classes.
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using UnityEngine;
@@ -9,7 +9,7 @@ namespace Tests
     public class DataTests : GameTest
     {
         [Fact]
-        public void Job40_Saving()
+        public void Saving()
         {
             PlayerPrefs.SetInt("SOCIAL", 1);
             SaveState.Money = 500;
@@ -88,7 +88,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job41_SavedObjects()
+        public void SavedObjects()
         {
             List<DialogInfo> lines = new List<DialogInfo> { new DialogInfo(Actor.Moz, "Hello", 2f) };
             PlayerPrefsSerializer.Save("LINES", lines);
@@ -102,7 +102,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job42_Input()
+        public void InputTouchesAndOrientation()
         {
             Load("Battleground");
             Assert.Equal(Camera.main.transform.position, InputManager.InputController.position);
@@ -128,7 +128,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job43_Depth()
+        public void Depth()
         {
             GameObject near = new GameObject("Near");
             near.transform.position = new Vector3(0, 0, -10);
@@ -145,7 +145,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job44_Helpers()
+        public void Helpers()
         {
             GizmoEx.Square(new Vector3(1, 0, 1), new Vector3(2, 2, 2));
             Assert.Equal(4, EngineHost.GizmoLines.Count);

@@ -1,4 +1,4 @@
-// Jobs 1 to 9: start, main menu, settings, achievements panel, play, rate prompt, title menu, story.
+// Start, main menu, settings, achievements panel, play, rate prompt, title menu, story.
 using Host;
 using UnityEngine;
 using Xunit;
@@ -8,7 +8,7 @@ namespace Tests
     public class MenuTests : GameTest
     {
         [Fact]
-        public void Job01_Start()
+        public void Start()
         {
             PlayerPrefs.SetInt("ZOMBIES_KILLED", 7);
             PlayerPrefs.SetInt("MONEY", 120);
@@ -23,7 +23,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job02_MainMenuTickerAndBadge()
+        public void MainMenuTickerAndBadge()
         {
             PlayerPrefs.SetInt("LEVEL", 3);
             PlayerPrefs.SetInt("ZOMBIES_KILLED", 12);
@@ -56,7 +56,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job03_Settings()
+        public void Settings()
         {
             PlayerPrefs.SetInt("SOCIAL", 1);
             PlayerPrefs.SetInt("MONEY", 500);
@@ -89,7 +89,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job04_TrophyAndFacebookButtons()
+        public void TrophyAndFacebookButtons()
         {
             PlayerPrefs.SetInt("ACHIEVEMENT_COUNT", 3);
             Load("MainScene");
@@ -115,7 +115,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job05_AchievementsPanel()
+        public void AchievementsPanel()
         {
             PlayerPrefs.SetInt("SOCIAL", 1);
             Load("MainScene");
@@ -142,7 +142,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job06_Play()
+        public void Play()
         {
             PlayerPrefs.SetInt("LEVEL", 5);
             PlayerPrefs.SetInt("MONEY", 300);
@@ -184,7 +184,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job07_RatePrompt()
+        public void RatePrompt()
         {
             PlayerPrefs.SetInt("RATE_APP", 1);
             Load("MainScene");
@@ -200,7 +200,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job08_TitleMenu()
+        public void TitleMenu()
         {
             Load("MainScene");
             Wait(0.1f);
@@ -230,7 +230,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_Story()
+        public void Story()
         {
             Load("StoryIntro");
             StoryIntro story = Find<StoryIntro>();

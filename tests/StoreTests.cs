@@ -1,4 +1,4 @@
-// Jobs 10 to 19: the weapon store.
+// The weapon store.
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -26,7 +26,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job10_Browse()
+        public void Browse()
         {
             OpenStore(5, 0);
             Assert.Equal("LEVEL 6", LabelText("StoreLevel"));
@@ -79,7 +79,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_BuyAWeapon()
+        public void BuyAWeapon()
         {
             OpenStore(5, 1000);
             Click("Handguns");
@@ -125,7 +125,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_EquipAnOwnedWeapon()
+        public void EquipAnOwnedWeapon()
         {
             PlayerPrefs.SetString("OWNED", "1|0|0,2|0|0,1001|0|0");
             ItemsOwnedList.Instance.RefreshList();
@@ -142,7 +142,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job13_BuyAmmo()
+        public void BuyAmmo()
         {
             OwnChunker(30);
             OpenStore(5, 200);
@@ -161,7 +161,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job14_StoreTutorial()
+        public void StoreTutorial()
         {
             GameManager.LevelID = 0;
             Load("WeaponStore");
@@ -187,7 +187,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job15_StoreDialogs()
+        public void StoreDialogs()
         {
             GameManager.LevelID = 10;
             Load("WeaponStore");
@@ -204,7 +204,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job16_SocialShare()
+        public void SocialShare()
         {
             PlayerPrefs.SetInt("SOCIAL_LOAD_NUMBER", 4);
             OpenStore(5, 100);
@@ -255,7 +255,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job17_CoinPurse()
+        public void CoinPurse()
         {
             OpenStore(5, 100);
             Assert.True(Player.FindButtonEnabled("CoinPurse"));
@@ -278,7 +278,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job18_LeaveTheStore()
+        public void LeaveTheStore()
         {
             OpenStore(5, 0);
             Click("Fight");
@@ -291,7 +291,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job19_MoneyLabelsFollowTheWallet()
+        public void MoneyLabelsFollowTheWallet()
         {
             OpenStore(5, 10);
             Assert.Equal("$10", LabelText("Wallet"));
