@@ -139,7 +139,6 @@ public class WeaponListManager : MonoBehaviour
 	public void RefreshHandGunsList()
 	{
 		_handGunList.gameObject.SetActiveRecursively(true);
-		_handGunList.gameObject.SetActiveRecursively(true);
 		int index = WeaponIDToIndex(WeaponType.HANDGUN, GameManager.CurrentHandgunID);
 		_handGunList.ScrollToItem(index, 0.5f);
 		IUIListObject item = _handGunList.GetItem(index);
@@ -155,7 +154,6 @@ public class WeaponListManager : MonoBehaviour
 	public void RefreshRiflesList()
 	{
 		_rifleList.gameObject.SetActiveRecursively(true);
-		_rifleList.gameObject.SetActiveRecursively(true);
 		int index = WeaponIDToIndex(WeaponType.RIFLE, GameManager.CurrentSpecialWeaponID);
 		_rifleList.ScrollToItem(index, 0.5f);
 		IUIListObject item = _rifleList.GetItem(index);
@@ -170,7 +168,6 @@ public class WeaponListManager : MonoBehaviour
 
 	public void RefreshMeleeList()
 	{
-		_meleeList.gameObject.SetActiveRecursively(true);
 		_meleeList.gameObject.SetActiveRecursively(true);
 		int index = WeaponIDToIndex(WeaponType.MELEE, GameManager.CurrentMeleeWeaponID);
 		_meleeList.ScrollToItem(index, 0.5f);
